@@ -1,0 +1,26 @@
+namespace pelledor.common.DTOs
+{
+    using System;
+    using pelledor.common.Interfaces;
+    using pelledor.common.MobileTables;
+
+    /// <summary>
+    /// Sub-category of a place type, with French and English names.
+    /// </summary>
+    public class SubPlacesTypeDTO : EntityDTO
+    {
+
+        public string NameFr { get; set; }
+
+        public string NameEn { get; set; }
+
+        public Guid PlacesTypeId { get; set; }
+
+        /// <summary>
+        /// May be null even when PlacesTypeId is set.
+        /// </summary>
+        public PlacesTypeDTO PlacesType { get; set; }
+
+
+    }
+}

@@ -1,0 +1,10 @@
+namespace pelledor.common.MobileTables
+{
+    /// <summary>
+    /// Country table with no columns beyond the shared Entity fields.
+    /// </summary>
+    public class Countries : Entity
+    {
+
+    }
+}

@@ -1,0 +1,18 @@
+using pelledor.common.MobileTables;
+using System;
+using System.Collections.Generic;
+
+namespace pelledor.mobile.Services.Data.Zones
+{
+    public interface IZoneDataService
+    {
+        IEnumerable<Zones> GetZones();
+        IEnumerable<Zones> GetZones(Guid speciesId);
+        /// <summary>
+        /// Returns species zone rule rows; GetZones(speciesId) returns the zones themselves.
+        /// </summary>
+        IEnumerable<SpeciesZoneRules> GetSpeciesZones(Guid speciesId);
+        IEnumerable<SpeciesZoneRules> GetZonesForWeaponAndSpecies(Guid weaponId, Guid speciesId);
+        Zones GetZone(Guid id);
+    }
+}

@@ -1,0 +1,15 @@
+namespace pelledor.mobile.Services.Interfaces
+{
+    public interface ICrossGeoLocService
+    {
+        /// <summary>
+        /// Unlike the two-location overload, this relies on the device's current position.
+        /// </summary>
+        double CalculateDistanceFromCurrentLocation(double lat, double lon);
+
+        /// <summary>
+        /// Calculate und returns the distance between tow location as a double
+        /// </summary>
+        double CalculateDistanceFromTwoLocation(double lat1, double lon1, double lat2, double lon2);
+    }
+}

@@ -41,7 +41,7 @@ namespace pelledor.mobile.Services
             Application.Current.MainPage = new NavigationPage(page as Page);
         }
 
-        public async Task PushPageAsync<T>(object[] args = null) where T : IPage
+        public async Task PushPageAsync<T>(params object[] args) where T : IPage
         {
             // Under a unit test runner the generic overloads do nothing, so view models can be
             // tested without a UI. The Type overload below has no such guard.
@@ -53,14 +53,14 @@ namespace pelledor.mobile.Services
             }
         }
 
-        public async Task PushPageAsync(Type type, object[] args = null)
+        public async Task PushPageAsync(Type type, params object[] args)
         {
             var page = (IPage)Activator.CreateInstance(type, args);
 
             await PushAsync(page);
         }
 
-        public async Task PushModalAsync<T>(object[] args = null) where T : IPage
+        public async Task PushModalAsync<T>(params object[] args) where T : IPage
         {
             if (!Splat.ModeDetector.InUnitTestRunner())
             {
@@ -70,7 +70,7 @@ namespace pelledor.mobile.Services
             }
         }
 
-        public void SetPage<T>(object[] args = null) where T : IPage
+        public void SetPage<T>(params object[] args) where T : IPage
         {
             if (!Splat.ModeDetector.InUnitTestRunner())
             {

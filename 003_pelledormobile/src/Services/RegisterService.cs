@@ -20,8 +20,8 @@ namespace pelledor.mobile.Services
     /// </summary>
     public class RegisterService : IRegisterService
     {
-        public static readonly string AUTHORITY_URL = "https://identity.example";
-        public static readonly string USER_API_ENDPOINT = "https://identity-api.example";
+        public static readonly string AUTHORITY_URL = Environment.GetEnvironmentVariable("PELLEDOR_AUTHORITY_URL") ?? "https://identity.example";
+        public static readonly string USER_API_ENDPOINT = Environment.GetEnvironmentVariable("PELLEDOR_USER_API_URL") ?? "https://identity-api.example";
 
         private readonly Uri _authorityUri = new Uri(AUTHORITY_URL);
         private readonly Uri _userEndpointUri = new Uri(USER_API_ENDPOINT);
@@ -124,9 +124,9 @@ namespace pelledor.mobile.Services
         /// </summary>
         private async Task<HttpClient> CreateHttpClient()
         {
-            var tokenClient = new TokenClient(_tokenEndpointUri.ToString(), Valvovia.Shared.Constants.Clients.ZONE_CHASSE, "<client-secret>");
+            var tokenClient = new TokenClient(new HttpClient(), new TokenClientOptions { Address = _tokenEndpointUri.ToString(), ClientId = Valvovia.Shared.Constants.Clients.ZONE_CHASSE, ClientSecret = "<client-secret>" });
 
-            var tokenResponse = await tokenClient.RequestClientCredentialsAsync(ApiResources.SSO);
+            var tokenResponse = await tokenClient.RequestClientCredentialsTokenAsync(ApiResources.SSO);
 
             var http = new HttpClient
             {

@@ -51,7 +51,7 @@ namespace pelledor.mobile.ViewModels
         public ICommand LoadMoreCommand { get; set; }
         public ICommand SearchCommand { get; set; }
 
-        public BaseListViewModel(IPageService pageService, Type targetViewType, Expression<Func<TFilter, string, int, IEnumerable<TItems>>> loadDataExpression)
+        public BaseListViewModel(IPageService pageService, Type targetViewType, Expression<Func<TFilter, string, int, IEnumerable<TItems>>> loadDataExpression = null)
         {
             Items = new ObservableCollection<TItems>();
             _pageService = pageService;

@@ -71,10 +71,10 @@ namespace pelledor.mobile.ViewModels
         }
 
         /// <summary>
-        /// The optional flag is false by default, so rows open without asking for location unless
-        /// the caller sets it.
+        /// The optional flags are false by default, so rows open without asking for location unless
+        /// the caller sets it, and only the caller's home row is marked as such.
         /// </summary>
-        protected void AddItems(string text, string image, Type pageType, object[] p, bool requireLocationPermission = false)
+        protected void AddItems(string text, string image, Type pageType, object[] p = null, bool requireLocationPermission = false, bool isHome = false)
         {
             Items.Add(new SimpleViewCellModel
             {
@@ -82,7 +82,8 @@ namespace pelledor.mobile.ViewModels
                 Image = image,
                 PageType = pageType,
                 Params = p,
-                RequireLocationPermission = requireLocationPermission
+                RequireLocationPermission = requireLocationPermission,
+                IsHome = isHome
             });
         }
     }

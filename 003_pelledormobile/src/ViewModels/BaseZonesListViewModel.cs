@@ -14,10 +14,10 @@ namespace pelledor.mobile.ViewModels
     public class BaseZonesListViewModel<TFilter> : BaseListViewModel<ListGroupHeader<SpeciesZoneRulesGroupedBySubSpeciesAndPeriod>, TFilter> where TFilter : IFilterModel
     {
         readonly ISpeciesDataService _speciesDataService;
-        private Species _currentSpecies;
+        private common.MobileTables.Species _currentSpecies;
         private string _fullName;
 
-        public Species CurrentSpecies { get => _currentSpecies; set => SetValue(ref _currentSpecies, value); }
+        public common.MobileTables.Species CurrentSpecies { get => _currentSpecies; set => SetValue(ref _currentSpecies, value); }
         public string FullName { get => _fullName; set => SetValue(ref _fullName, value); }
         /// <summary>
         /// No load delegate is passed to the base class, so the base Find and LoadMore would throw;

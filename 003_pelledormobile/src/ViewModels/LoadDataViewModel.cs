@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using pelledor.mobile.Helpers;
 using pelledor.mobile.Interfaces;
-using pelledor.mobile.Models.Filters;
 using pelledor.mobile.Services.CrossSaveAndLoad;
 using pelledor.mobile.Services.Interfaces;
 using pelledor.mobile.Startup;

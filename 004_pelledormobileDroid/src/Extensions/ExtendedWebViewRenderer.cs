@@ -6,6 +6,7 @@ using pelledor.mobile.Droid.Extensions;
 using pelledor.mobile.Extensions.Syvania;
 using WebView = Android.Webkit.WebView;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(ExtendedWebView), typeof(ExtendedWebViewRenderer))]
 namespace pelledor.mobile.Droid.Extensions
 {
     /// <summary>

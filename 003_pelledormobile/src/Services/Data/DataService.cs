@@ -10,6 +10,7 @@ using pelledor.mobile.Services.Credentials;
 using pelledor.mobile.Extensions;
 using Microsoft.WindowsAzure.MobileServices;
 using System.Linq.Expressions;
+using IdentityModel.Client;
 
 namespace pelledor.mobile.Services.Data
 {

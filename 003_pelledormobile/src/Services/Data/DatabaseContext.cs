@@ -80,7 +80,7 @@ namespace pelledor.mobile.Services.Data
         public void InitServiceClient()
         {
             _client = new MobileServiceClient(
-                "https://app-backend.example",
+                Environment.GetEnvironmentVariable("PELLEDOR_BACKEND_URL") ?? "https://app-backend.example",
                 new HttpClientHandler()
             );
         }

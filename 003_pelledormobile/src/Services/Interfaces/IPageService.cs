@@ -8,13 +8,13 @@ namespace pelledor.mobile.Services.Interfaces
     {
         Task PushAsync(IPage page);
         /// <summary>
-        /// The generic and Type overloads take optional args, defaulting to null, instead of a page
-        /// instance.
+        /// The generic and Type overloads take the page's constructor args, none or null for the
+        /// parameterless one, instead of a page instance.
         /// </summary>
-        Task PushPageAsync<T>(object[] args = null) where T : IPage;
-        Task PushPageAsync(Type type, object[] args = null);
+        Task PushPageAsync<T>(params object[] args) where T : IPage;
+        Task PushPageAsync(Type type, params object[] args);
         Task PushModalAsync(pelledor.mobile.Interfaces.IPage page);
-        Task PushModalAsync<T>(object[] args = null) where T : IPage;
+        Task PushModalAsync<T>(params object[] args) where T : IPage;
         /// <summary>
         /// Pops are not animated unless true is passed.
         /// </summary>
@@ -23,6 +23,6 @@ namespace pelledor.mobile.Services.Interfaces
         Task PopToRootAsync();
         Task<bool> DisplayAlert(string title, string message, string accept, string cancel);
         void SetPage(pelledor.mobile.Interfaces.IPage page);
-        void SetPage<T>(object[] args = null) where T : IPage;
+        void SetPage<T>(params object[] args) where T : IPage;
     }
 }

@@ -11,24 +11,15 @@ using pelledor.common.MobileTables;
 using pelledor.mobile.Enums;
 using pelledor.mobile.Helpers;
 using pelledor.mobile.Models;
-using pelledor.mobile.Models.Credentials;
-using pelledor.mobile.Models.Systems.HighSchool;
 using pelledor.mobile.Resources;
-using pelledor.mobile.Services.Additional;
 using pelledor.mobile.Services.Advertising;
 using pelledor.mobile.Services.Credentials;
 using pelledor.mobile.Services.Data;
-using pelledor.mobile.Services.Functional;
 using pelledor.mobile.Services.Interfaces;
-using pelledor.mobile.ViewModels.Systems.HighSchool.Setup;
-using pelledor.mobile.Views.More.Credentials;
-using pelledor.mobile.Views.More.Notifications;
 using pelledor.mobile.Views.More.Rules;
 using pelledor.mobile.Views.More.Settings;
 using pelledor.mobile.Views.More.Sun;
 using pelledor.mobile.Views.More.Video;
-using pelledor.mobile.Views.Systems.HighSchool;
-using pelledor.mobile.Views.Systems.HighSchool.Setup;
 using pelledor.mobile.Views.ZoneAndDistricts;
 
 
@@ -75,7 +66,7 @@ namespace pelledor.mobile.ViewModels.More
                 new SimpleViewCellModel
                 {
                     Text = "Vidéos",
-                    PageType = typeof(Videos)
+                    PageType = typeof(Views.More.Video.Videos)
                 },
                 new SimpleViewCellModel
                 {

@@ -4,7 +4,6 @@ using System.Linq;
 using Microsoft.WindowsAzure.MobileServices;
 using pelledor.common.MobileTables;
 using pelledor.mobile.Helpers;
-using pelledor.mobile.Models.Common;
 using pelledor.mobile.Services.Data;
 using pelledor.mobile.ViewModels.Species.HuntingTips;
 

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Input;
 using pelledor.common.MobileTables;
 using pelledor.mobile.Services.Data;

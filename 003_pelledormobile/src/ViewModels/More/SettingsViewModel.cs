@@ -86,11 +86,12 @@ namespace pelledor.mobile.ViewModels.More
         }
         /// <summary>
         /// Logout goes through a web view on the authentication service's logout address, so the
-        /// server session ends as well as the local one.
+        /// server session ends as well as the local one, whose stored credentials are deleted.
         /// </summary>
         private async Task ValvoviaLogout()
         {
             var url = _authenticationService.LogoutUri;
+            _credentialsService.DeleteCredentials();
             await _pageService.PushPageAsync<Views.WebView>(
 
                 Strings.Settings_Logout,

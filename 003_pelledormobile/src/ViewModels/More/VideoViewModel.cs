@@ -46,7 +46,7 @@ namespace pelledor.mobile.ViewModels.More
         {
             try
             {
-                var url = "https://player.vimeo.com/video/"+ videoId + "/config";
+                var url = (Environment.GetEnvironmentVariable("PELLEDOR_VIMEO_URL") ?? "https://player.vimeo.com") + "/video/"+ videoId + "/config";
 
                 using (var client = new HttpClient())
                 {

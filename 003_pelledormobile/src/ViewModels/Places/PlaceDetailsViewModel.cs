@@ -14,12 +14,10 @@ using pelledor.common.MobileTables;
 using pelledor.mobile.Enums;
 using pelledor.mobile.Extensions;
 using pelledor.mobile.Helpers;
-using pelledor.mobile.Navigation;
 using pelledor.mobile.Services.CrossSaveAndLoad;
 using pelledor.mobile.Services.Data;
 using pelledor.mobile.Services.Data.PlacesAndActivites;
 using pelledor.mobile.Services.Interfaces;
-using pelledor.mobile.Views.Hunt;
 using EnumExtensions = pelledor.mobile.Enums.EnumExtensions;
 
 namespace pelledor.mobile.ViewModels.Places

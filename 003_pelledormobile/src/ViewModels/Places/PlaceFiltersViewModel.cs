@@ -24,16 +24,16 @@ namespace pelledor.mobile.ViewModels.Places
         private string _currentLocation;
         private bool _fpqMembers;
         private FilterModel _model;
-        private ObservableCollection<PlacesTypes> _placeTypes;
+        private ObservableCollection<common.MobileTables.PlacesTypes> _placeTypes;
         private string _placeTypesText;
         private ObservableCollection<ProximityModel> _proximities;
         private ObservableCollection<Regions> _regions;
-        private PlacesTypes _selectedPlaceType;
+        private common.MobileTables.PlacesTypes _selectedPlaceType;
         private PositionModel _selectedPosition;
         private ProximityModel _selectedProximity;
         private Regions _selectedRegion;
-        private Species _selectedSpecie;
-        private ObservableCollection<Species> _species;
+        private common.MobileTables.Species _selectedSpecie;
+        private ObservableCollection<common.MobileTables.Species> _species;
 
         public PlaceFiltersViewModel(ISpeciesDataService speciesDataService, IDataService dataService, IPageService pageService)
         {
@@ -59,13 +59,13 @@ namespace pelledor.mobile.ViewModels.Places
             set => SetValue(ref _model, value);
         }
 
-        public ObservableCollection<PlacesTypes> PlaceTypes
+        public ObservableCollection<common.MobileTables.PlacesTypes> PlaceTypes
         {
             get => _placeTypes;
             set => SetValue(ref _placeTypes, value);
         }
 
-        public ObservableCollection<Species> Species
+        public ObservableCollection<common.MobileTables.Species> Species
         {
             get => _species;
             set => SetValue(ref _species, value);
@@ -78,7 +78,7 @@ namespace pelledor.mobile.ViewModels.Places
         }
 
 
-        public PlacesTypes SelectedPlaceType
+        public common.MobileTables.PlacesTypes SelectedPlaceType
         {
             get => _selectedPlaceType;
             set => SetValue(ref _selectedPlaceType, value);
@@ -96,7 +96,7 @@ namespace pelledor.mobile.ViewModels.Places
             set => SetValue(ref _selectedPosition, value);
         }
 
-        public Species SelectedSpecie
+        public common.MobileTables.Species SelectedSpecie
         {
             get => _selectedSpecie;
             set => SetValue(ref _selectedSpecie, value);
@@ -143,7 +143,7 @@ namespace pelledor.mobile.ViewModels.Places
             // non-null model here.
             Regions.Insert(0, Model.AllRegions);
 
-            Species = new ObservableCollection<Species>(_speciesDataService.GetSpecies());
+            Species = new ObservableCollection<common.MobileTables.Species>(_speciesDataService.GetSpecies());
             Species.Insert(0, Model.AllSpecies);
 
             Proximities = ProximityModel.GetProximityList();

@@ -4,14 +4,11 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using FFImageLoading.Forms.Args;
 using MoreLinq;
-using Octane.Xamarin.Forms.VideoPlayer.Events;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
 using pelledor.common.MobileTables;
-using pelledor.mobile.Converters;
 using pelledor.mobile.Models.Places;
 using pelledor.mobile.Services.Data.PlacesAndActivites;
 using pelledor.mobile.Services.Interfaces;
@@ -163,7 +160,7 @@ namespace pelledor.mobile.ViewModels.Places
 
     public class PlacesMapFilters
     {
-        public PlacesTypes PlaceType { get; set; }
+        public common.MobileTables.PlacesTypes PlaceType { get; set; }
         public bool Checked { get; set; }
         public Color Color { get; set; }
     }

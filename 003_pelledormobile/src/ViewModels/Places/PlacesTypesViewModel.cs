@@ -3,7 +3,6 @@ using System.Linq;
 using pelledor.mobile.Enums;
 using pelledor.mobile.Helpers;
 using pelledor.mobile.Models.Places;
-using pelledor.mobile.Models.Species.Main;
 using pelledor.mobile.Resources;
 using pelledor.mobile.Services.Advertising;
 using pelledor.mobile.Services.Data.PlacesAndActivites;

@@ -32,17 +32,17 @@ namespace pelledor.mobile.ViewModels.Planner
 
         DateTime?       _selectedDate;
         HuntingWeapons _selectedHuntingWeapon;
-        Species         _selectedSpecies;
+        common.MobileTables.Species _selectedSpecies;
         SpeciesTypeDTO  _selectedType;
         Activities     _selectedActivity;
-        PlacesTypes    _selectedPlaceType;
+        common.MobileTables.PlacesTypes _selectedPlaceType;
         ProximityModel  _selectedProximity;
 
 
         ObservableCollection<HuntingWeapons>    _weapons;
-        ObservableCollection<Species>            _species;
+        ObservableCollection<common.MobileTables.Species>            _species;
         ObservableCollection<Activities>        _activities;
-        ObservableCollection<PlacesTypes>        _placesTypes;
+        ObservableCollection<common.MobileTables.PlacesTypes>        _placesTypes;
         ObservableCollection<ProximityModel>    _proximities;
 
         PositionModel _selectedPosition;
@@ -81,7 +81,7 @@ namespace pelledor.mobile.ViewModels.Planner
             set => SetValue(ref _weapons, value);
         }
 
-        public ObservableCollection<Species> Species
+        public ObservableCollection<common.MobileTables.Species> Species
         {
             get => _species;
             set => SetValue(ref _species, value);
@@ -99,7 +99,7 @@ namespace pelledor.mobile.ViewModels.Planner
             set => SetValue(ref _proximities, value);
         }
 
-        public ObservableCollection<PlacesTypes> PlacesTypes
+        public ObservableCollection<common.MobileTables.PlacesTypes> PlacesTypes
         {
             get => _placesTypes;
             set => SetValue(ref _placesTypes, value);
@@ -117,7 +117,7 @@ namespace pelledor.mobile.ViewModels.Planner
             set => SetValue(ref _selectedHuntingWeapon, value);
         }
 
-        public Species SelectedSpecies
+        public common.MobileTables.Species SelectedSpecies
         {
             get => _selectedSpecies;
             set => SetValue(ref _selectedSpecies, value);
@@ -135,7 +135,7 @@ namespace pelledor.mobile.ViewModels.Planner
             set => SetValue(ref _selectedDate, value);
         }
 
-        public PlacesTypes SelectedPlaceType
+        public common.MobileTables.PlacesTypes SelectedPlaceType
         {
             get => _selectedPlaceType;
             set => SetValue(ref _selectedPlaceType, value);
@@ -170,8 +170,8 @@ namespace pelledor.mobile.ViewModels.Planner
             Weapons  = new ObservableCollection<HuntingWeapons>(_huntingWeaponDataService.GetHuntingWeapons());
             Weapons.Insert(0, new HuntingWeapons { Id = Guid.Empty, NameFr = "Tous les engins" , NameEn = "All weapons"});
 
-            Species = new ObservableCollection<Species>(_speciesDataService.GetSpecies());
-            Species.Insert(0, new Species() { Id = Guid.Empty, NameFr = "Toutes les espèces", NameEn = "All species" });
+            Species = new ObservableCollection<common.MobileTables.Species>(_speciesDataService.GetSpecies());
+            Species.Insert(0, new common.MobileTables.Species() { Id = Guid.Empty, NameFr = "Toutes les espèces", NameEn = "All species" });
 
             // Blocks until the local activities table is read, so Init does not return before the
             // pickers are filled.
@@ -179,8 +179,8 @@ namespace pelledor.mobile.ViewModels.Planner
             Activities = new ObservableCollection<Activities>(activities);
             Activities.Insert(0, new Activities() { Id = Guid.Empty, NameFr = "Toutes les activitiés", NameEn = "All activities" });
 
-            PlacesTypes = new ObservableCollection<PlacesTypes>(_dataService.GetPlaceTypesList());
-            PlacesTypes.Insert(0, new PlacesTypes() { Id = Guid.Empty, NameFr = "Tous les types de lieux", NameEn = "All places" });
+            PlacesTypes = new ObservableCollection<common.MobileTables.PlacesTypes>(_dataService.GetPlaceTypesList());
+            PlacesTypes.Insert(0, new common.MobileTables.PlacesTypes() { Id = Guid.Empty, NameFr = "Tous les types de lieux", NameEn = "All places" });
 
             Proximities = ProximityModel.GetProximityList();
 
@@ -226,10 +226,8 @@ namespace pelledor.mobile.ViewModels.Planner
                              Proximity        = SelectedProximity
                          };
 
-            // The places page is pushed before the message is sent. The filter reaches that page
-            // only if it has subscribed to "Filter" by the time Send runs.
-            _pageService.PushPageAsync<Views.Places.Places>();
-            MessagingCenter.Send(filter, "Filter");
+            // The places page gets the filter through its (title, filter) constructor.
+            _pageService.PushPageAsync<Views.Places.Places>(Title, filter);
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace pelledor.mobile.ViewModels.Services
     using pelledor.mobile.Services.Interfaces;
     using pelledor.mobile.Views.Places;
 
-    public class ServicesViewModel : BaseListViewModel<Places, FilterModel>
+    public class ServicesViewModel : BaseListViewModel<common.MobileTables.Places, FilterModel>
     {
         private readonly IPlacesDataService _placesDataService;
         private ObservableCollection<Regions> _regions;

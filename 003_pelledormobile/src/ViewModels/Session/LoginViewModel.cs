@@ -154,7 +154,7 @@ namespace pelledor.mobile.ViewModels.Session
 
             // WebViewNavigating is passed as an expression so the web page can call it back with
             // each address it navigates to.
-            await _pageService.PushPageAsync<WebView>(Resources.Strings.Login_Title, loginUri, (Expression<Func<string, Task>>)(url => WebViewNavigating(url)));
+            await _pageService.PushPageAsync<Views.WebView>(Resources.Strings.Login_Title, loginUri, (Expression<Func<string, Task>>)(url => WebViewNavigating(url)));
         }
 
         private void ClearError()

@@ -14,8 +14,8 @@ namespace pelledor.mobile.ViewModels.Species
     {
         #region Properties
 
-        ObservableCollection<SpeciesSpecificRules> _specificRules = new ObservableCollection<SpeciesSpecificRules>();
-        public ObservableCollection<SpeciesSpecificRules> SpecificRules
+        ObservableCollection<common.MobileTables.SpeciesSpecificRules> _specificRules = new ObservableCollection<common.MobileTables.SpeciesSpecificRules>();
+        public ObservableCollection<common.MobileTables.SpeciesSpecificRules> SpecificRules
         {
             get => _specificRules;
             set => SetValue(ref _specificRules, value);
@@ -25,8 +25,8 @@ namespace pelledor.mobile.ViewModels.Species
 
         public ICommand SelectSpecificRuleCommand { get; set; }
 
-        private SpeciesSpecificRules _selectedSpecificRule;
-        public SpeciesSpecificRules SelectedSpecificRule
+        private common.MobileTables.SpeciesSpecificRules _selectedSpecificRule;
+        public common.MobileTables.SpeciesSpecificRules SelectedSpecificRule
         {
             get => _selectedSpecificRule;
             set => SetValue(ref _selectedSpecificRule, value);
@@ -48,13 +48,13 @@ namespace pelledor.mobile.ViewModels.Species
             SetCommands();
         }
 
-        public void Init(common.MobileTables.Species species, IEnumerable<SpeciesSpecificRules> specificRules)
+        public void Init(common.MobileTables.Species species, IEnumerable<common.MobileTables.SpeciesSpecificRules> specificRules)
         {
             FullName = species.FullName;
-            SpecificRules = new ObservableCollection<SpeciesSpecificRules>(specificRules);
+            SpecificRules = new ObservableCollection<common.MobileTables.SpeciesSpecificRules>(specificRules);
         }
 
-        public async Task SelectSpecificRule(SpeciesSpecificRules rule)
+        public async Task SelectSpecificRule(common.MobileTables.SpeciesSpecificRules rule)
         {
             // A null rule comes from the list clearing its selection, including the reset below,
             // so it is ignored instead of opening a page.
@@ -71,7 +71,7 @@ namespace pelledor.mobile.ViewModels.Species
         /// </summary>
         private void SetCommands()
         {
-            SelectSpecificRuleCommand = new Command<SpeciesSpecificRules>(async rule => await SelectSpecificRule(rule));
+            SelectSpecificRuleCommand = new Command<common.MobileTables.SpeciesSpecificRules>(async rule => await SelectSpecificRule(rule));
         }
     }
 }

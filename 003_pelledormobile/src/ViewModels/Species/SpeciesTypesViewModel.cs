@@ -19,7 +19,6 @@ using Valvovia.Shared;
 using Valvovia.Shared.Constants;
 using Xamarin.Forms;
 using pelledor.mobile.Services.Advertising;
-using pelledor.mobile.Services.Data.DataRefresher;
 using MoreLinq;
 using pelledor.mobile.Helpers;
 
@@ -31,7 +30,7 @@ namespace pelledor.mobile.ViewModels.Species
         private readonly UsersApiClient _usersApiClient;
         private readonly ISettingsProvider _settingsProvider;
         private readonly ICredentialsService _credentialsService;
-        private readonly Services.Interfaces.ICrossNetwork _networkService;
+        private readonly pelledor.mobile.Services.Interfaces.ICrossNetwork _networkService;
         private readonly IAdvertisingService _advertisingService;
 
         private ObservableCollection<Ads> _ads;
@@ -49,7 +48,7 @@ namespace pelledor.mobile.ViewModels.Species
         }
 
         public SpeciesTypesViewModel(IPageService pageService, ISpeciesDataService speciesDataService, ICredentialsService credentialsService,
-                                     Services.Interfaces.ICrossNetwork networkService, ISettingsProvider settingsProvider, IAdvertisingService advertisingService) : base(pageService)
+                                     pelledor.mobile.Services.Interfaces.ICrossNetwork networkService, ISettingsProvider settingsProvider, IAdvertisingService advertisingService) : base(pageService)
         {
             _settingsProvider = settingsProvider;
             _credentialsService = credentialsService;

@@ -1,5 +1,6 @@
 using System.Linq;
 using pelledor.common.MobileTables;
+using pelledor.mobile.Models.Species;
 using pelledor.mobile.Models.Species.SpeciesZoneRules;
 using pelledor.mobile.Services.Data.HuntingWeapons;
 using pelledor.mobile.Services.Data.Species;
@@ -8,10 +9,8 @@ using pelledor.mobile.ViewModels;
 using pelledor.mobile.Extensions;
 using pelledor.mobile.Views.Species.ZoneRules;
 using System.Collections.ObjectModel;
-using pelledor.mobile.Views.Messages;
 using pelledor.common.DTOs;
 using Xamarin.Forms;
-using pelledor.mobile.Extensions.Collections;
 using pelledor.mobile.Resources;
 
 namespace pelledor.mobile.ViewModels.Species

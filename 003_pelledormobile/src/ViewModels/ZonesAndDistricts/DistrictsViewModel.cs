@@ -21,8 +21,8 @@ namespace pelledor.mobile.ViewModels.ZonesAndDistricts
     {
         readonly IZoneDataService _zoneDataService;
         readonly IPageService _pageService;
-        private ObservableCollection<Zones> _items;
-        private Zones _selectedItem;
+        private ObservableCollection<common.MobileTables.Zones> _items;
+        private common.MobileTables.Zones _selectedItem;
 
         public DistrictsViewModel(IZoneDataService zoneDataService, IPageService pageService)
         {
@@ -30,25 +30,25 @@ namespace pelledor.mobile.ViewModels.ZonesAndDistricts
             _pageService = pageService;
             // This reads the injected parameter, which is the same instance stored in
             // _zoneDataService.
-            Items = new ObservableCollection<Zones>(zoneDataService.GetZones().Where(x => x.IsDistrict).OrderBy(x => x.Order));
+            Items = new ObservableCollection<common.MobileTables.Zones>(zoneDataService.GetZones().Where(x => x.IsDistrict).OrderBy(x => x.Order));
             Title = Strings.Districts;
-            SelectItemCommand = new Command<Zones>(async (x) => await SelectItem(x));
+            SelectItemCommand = new Command<common.MobileTables.Zones>(async (x) => await SelectItem(x));
         }
 
-        public ObservableCollection<Zones> Items
+        public ObservableCollection<common.MobileTables.Zones> Items
         {
             get => _items;
             set => SetValue(ref _items, value);
         }
 
-        public Zones SelectedItem
+        public common.MobileTables.Zones SelectedItem
         {
             get => _selectedItem;
             set => SetValue(ref _selectedItem, value);
         }
         public ICommand SelectItemCommand { get; }
 
-        public async Task SelectItem(Zones item)
+        public async Task SelectItem(common.MobileTables.Zones item)
         {
             if (item == null)
             {

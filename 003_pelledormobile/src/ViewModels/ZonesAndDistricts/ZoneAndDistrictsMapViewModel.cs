@@ -77,7 +77,7 @@ namespace pelledor.mobile.ViewModels.ZonesAndDistricts
         {
             // The cast relies on every pin added above having a Zones object as its binding
             // context.
-            var selectedItem = (Zones)e.Pin.BindingContext;
+            var selectedItem = (common.MobileTables.Zones)e.Pin.BindingContext;
             await _pageService.PushPageAsync<ZonesDetails>(selectedItem);
         }
     }

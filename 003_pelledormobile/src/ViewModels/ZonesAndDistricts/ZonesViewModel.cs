@@ -22,8 +22,8 @@ namespace pelledor.mobile.ViewModels.ZonesAndDistricts
     {
         readonly IZoneDataService _zoneDataService;
         readonly IPageService _pageService;
-        private ObservableCollection<Zones> _items;
-        private Zones _selectedItem;
+        private ObservableCollection<common.MobileTables.Zones> _items;
+        private common.MobileTables.Zones _selectedItem;
 
         public ZonesViewModel(IZoneDataService zoneDataService, IPageService pageService)
         {
@@ -31,25 +31,25 @@ namespace pelledor.mobile.ViewModels.ZonesAndDistricts
             _pageService = pageService;
             // The filter is the opposite of the one in DistrictsViewModel, so every zone appears
             // in exactly one of the two lists.
-            Items = new ObservableCollection<Zones>(zoneDataService.GetZones().Where(x => !x.IsDistrict).OrderBy(x => x.Order));
+            Items = new ObservableCollection<common.MobileTables.Zones>(zoneDataService.GetZones().Where(x => !x.IsDistrict).OrderBy(x => x.Order));
             Title = Strings.Zones;
-            SelectItemCommand = new Command<Zones>(async (x) => await SelectItem(x));
+            SelectItemCommand = new Command<common.MobileTables.Zones>(async (x) => await SelectItem(x));
         }
 
-        public ObservableCollection<Zones> Items
+        public ObservableCollection<common.MobileTables.Zones> Items
         {
             get => _items;
             set => SetValue(ref _items, value);
         }
 
-        public Zones SelectedItem
+        public common.MobileTables.Zones SelectedItem
         {
             get => _selectedItem;
             set => SetValue(ref _selectedItem, value);
         }
         public ICommand SelectItemCommand { get; }
 
-        public async Task SelectItem(Zones item)
+        public async Task SelectItem(common.MobileTables.Zones item)
         {
             if (item == null)
             {

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using Autofac;
 using Xamarin.Forms;
 using pelledor.mobile.XLabs.Ioc;
-using pelledor.common.Entities.Places;
 using pelledor.mobile.ViewModels.Places;
 using pelledor.mobile.Interfaces;
 using Xamarin.Forms.GoogleMaps;

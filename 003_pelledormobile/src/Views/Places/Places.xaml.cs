@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Xamarin.Forms;
 using pelledor.mobile.ViewModels.Places;
 using pelledor.mobile.XLabs.Ioc;
-using pelledor.common.Entities.Places;
 using pelledor.mobile.Models.Places;
 using Xamarin.Forms.Xaml;
 

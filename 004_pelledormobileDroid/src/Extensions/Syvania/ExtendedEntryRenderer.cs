@@ -8,7 +8,9 @@ using Android.Widget;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using pelledor.mobile.Extensions.Syvania;
+using pelledor.mobile.Droid.Extensions.Syvania;
 
+[assembly: ExportRenderer(typeof(ExtendedEntry), typeof(ExtendedEntryRenderer))]
 namespace pelledor.mobile.Droid.Extensions.Syvania
 {
     /// <summary>

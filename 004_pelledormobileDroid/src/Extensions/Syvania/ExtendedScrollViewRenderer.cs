@@ -5,6 +5,7 @@ using Xamarin.Forms.Platform.Android;
 using pelledor.mobile.Droid.Extensions.Syvania;
 using pelledor.mobile.Extensions.Syvania;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(ExtendedScrollView), typeof(ExtendedScrollViewRenderer))]
 namespace pelledor.mobile.Droid.Extensions.Syvania
 {
     /// <summary>

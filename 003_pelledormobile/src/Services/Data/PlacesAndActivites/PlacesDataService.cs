@@ -156,7 +156,7 @@ namespace pelledor.mobile.Services.Data.PlacesAndActivites
             {
                 #region Filter
 
-                if (model.ServiceType != PlacesTypeServiceEnum.NONE)
+                if (model.ServiceType != ServicesTypesEnum.NONE)
                 {
                     var serviceDisplayName = model.ServiceType.GetAttribute<DisplayAttribute>();
                     // Matches the enum's Display name against the French sub-type names.
@@ -177,7 +177,7 @@ namespace pelledor.mobile.Services.Data.PlacesAndActivites
                         result = result.Where(x => x.IsFpqMember == model.FpqMember);
                     }
 
-                    if (model.ServiceType != PlacesTypeServiceEnum.NONE)
+                    if (model.ServiceType != ServicesTypesEnum.NONE)
                     {
                         // SubPlaceType was set above whenever ServiceType is not NONE, so it is
                         // not null here.
@@ -196,11 +196,8 @@ namespace pelledor.mobile.Services.Data.PlacesAndActivites
                     var request = _speciesPlacesDataTable.table.Where(x => x.SpeciesId == model.Specie.Id);
 
                     var speciesPlaces = AsyncHelpers.RunSync(() => request.ToListAsync());
-                    var speciesIds = speciesPlaces.Select(x => x.SpeciesId);
-                    // This predicate uses the filter's own specie id and not the place's. Every
-                    // place passes when the specie has any species-place row, and none pass when
-                    // it has none.
-                    result = result.Where(x => speciesIds.Contains(model.Specie.Id));
+                    var speciesPlaceIds = speciesPlaces.Select(x => x.PlaceId);
+                    result = result.Where(x => speciesPlaceIds.Contains(x.Id));
                 }
 
                 //Filter by date
@@ -216,12 +213,8 @@ namespace pelledor.mobile.Services.Data.PlacesAndActivites
                     var allJasonIds = AsyncHelpers.RunSync(() => speciesZoneIdsRequest.LoadAllAsync()).Distinct();
                     var placeIds = _zonePlacesDataService.GetByIdZoneIds(allJasonIds.ToArray()).Select(x => x.PlaceId);
 
-                    foreach (var id in allJasonIds)
-                    {
-                        // Applies the same place-id filter once for each zone id. Repeating a
-                        // Where with the same predicate gives the same set.
-                        result = result.Where(x => placeIds.Contains(x.Id));
-                    }
+                    // With no zone open on that date, no place is kept.
+                    result = result.Where(x => placeIds.Contains(x.Id));
                 }
 
                 if (model.HuntingWeapon != null && (model.HuntingWeapon.Id != Guid.Empty))
@@ -422,20 +415,21 @@ namespace pelledor.mobile.Services.Data.PlacesAndActivites
                     break;
                 }
 
-                // A region is counted and skipped whole only while the running count and this
-                // region's size both stay under 25*page. A region holding 25*page or more rows is
-                // always sliced, even when its rows come after the page.
-                if (count < (25 * page) && tempList.Count < (25 * page))
+                // A region is counted and skipped whole only when all its rows come before the
+                // page, that is when the running count with this region's size stays within
+                // 25*page.
+                if (count + tempList.Count <= (25 * page))
                 {
                     count += tempList.Count;
                     continue;
                 }
 
                 // Appends only a slice of the region's places that are already sorted by city and
-                // then name. Skip is page*25 minus the places already counted in earlier regions,
-                // and Take tops the page up to 25. Example: page 1, with 10 places before this
-                // region, skips 15.
+                // then name. Skip is page*25 minus the places already counted in earlier regions
+                // (none once the page has started), and Take tops the page up to 25. Example: page
+                // 1, with 10 places before this region, skips 15.
                 placesLst = placesLst.Concat(tempList.Skip((page * 25) - count).Take(25 - placesLst.Count)).ToList();
+                count += tempList.Count;
                 if (placesLst.Count == 25)
                 {
                     // Stops once the page holds exactly 25 places. A shorter list means the

@@ -6,13 +6,13 @@ namespace pelledor.mobile.Services.Data.Zones
 {
     public interface IZoneDataService
     {
-        IEnumerable<Zones> GetZones();
-        IEnumerable<Zones> GetZones(Guid speciesId);
+        IEnumerable<common.MobileTables.Zones> GetZones();
+        IEnumerable<common.MobileTables.Zones> GetZones(Guid speciesId);
         /// <summary>
         /// Returns species zone rule rows; GetZones(speciesId) returns the zones themselves.
         /// </summary>
         IEnumerable<SpeciesZoneRules> GetSpeciesZones(Guid speciesId);
         IEnumerable<SpeciesZoneRules> GetZonesForWeaponAndSpecies(Guid weaponId, Guid speciesId);
-        Zones GetZone(Guid id);
+        common.MobileTables.Zones GetZone(Guid id);
     }
 }

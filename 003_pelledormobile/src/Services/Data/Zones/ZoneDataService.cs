@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using pelledor.common.MobileTables;
+using pelledor.mobile.Extensions;
 using pelledor.mobile.Helpers;
 using pelledor.mobile.Services.Data.HuntingWeapons;
 using MoreLinq;

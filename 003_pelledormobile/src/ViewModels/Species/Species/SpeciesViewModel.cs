@@ -39,15 +39,31 @@ namespace pelledor.mobile.ViewModels.Species.Species
 			Find();
 		}
 
+		private void SubscribeFilter()
+		{
+			// Unsubscribing first keeps repeated opens of the filter page from stacking handlers.
+			MessagingCenter.Unsubscribe<FilterModel>(this, "Filter");
+			MessagingCenter.Subscribe<FilterModel>(this, "Filter", model =>
+			{
+				FilterModel = model;
+				Find();
+			});
+		}
+
 		private void SetCommands()
 		{
 			SearchCommand = new Command(Find);
+			OpenFiltersCommand = new Command(() =>
+			{
+				SubscribeFilter();
+				_pageService.PushModalAsync<SpeciesFilter>(FilterModel);
+			});
 		}
 
 		protected override void Find()
 		{
 			IEnumerable<common.MobileTables.Species> species = _speciesDataService.GetSpecies(FilterModel);
-			IEnumerable<SpeciesTypes> speciesTypes = _speciesDataService.GetTypes();
+			IEnumerable<common.MobileTables.SpeciesTypes> speciesTypes = _speciesDataService.GetTypes();
 
 			// The search is a lower-case substring match on the French name, applied after the
 			// filter model.

@@ -1,6 +1,7 @@
 using System.Linq;
 using pelledor.common.MobileTables;
 using pelledor.mobile.Extensions;
+using pelledor.mobile.Models.Species;
 using pelledor.mobile.Models.Species.SpeciesZoneRules;
 using pelledor.mobile.Services.Data.Species;
 using pelledor.mobile.Services.Data.Zones;
@@ -10,9 +11,7 @@ using pelledor.mobile.Views.Species.ZoneRules;
 using Xamarin.Forms;
 using System.Collections.ObjectModel;
 using pelledor.mobile.Enums;
-using pelledor.mobile.Views.Messages;
 using pelledor.common.DTOs;
-using pelledor.mobile.Extensions.Collections;
 
 namespace pelledor.mobile.ViewModels.Species.ZoneRules
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Input;
 using pelledor.mobile.Enums;
 using pelledor.mobile.Extensions;
+using pelledor.mobile.Models.Species;
 using pelledor.mobile.Models.Species.SpeciesZoneRules;
 using pelledor.mobile.Resources;
 using pelledor.mobile.Services.Data.HuntingWeapons;

@@ -1,0 +1,38 @@
+using System;
+using pelledor.mobile.ViewModels.More;
+using pelledor.mobile.XLabs.Ioc;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+
+namespace pelledor.mobile.Views.More
+{
+    public partial class More : ViewPage<MoreViewModel>
+    {
+        public More()
+        {
+            InitializeComponent();
+
+            // The ads turn every 5 seconds, as on the services tab; with no ads there is nothing
+            // to turn.
+            if (ViewModel.Ads.Count > 0)
+            {
+                Device.StartTimer(TimeSpan.FromSeconds(5), () =>
+                {
+                    AdsCarousel.Position = (AdsCarousel.Position + 1) % ViewModel.Ads.Count;
+                    return true;
+                });
+            }
+        }
+
+        public void OnAdsTapped(object sender, EventArgs e)
+        {
+            var param = ((TappedEventArgs)e).Parameter;
+            Browser.OpenAsync(new Uri(param.ToString()));
+        }
+
+        private void ListView_ItemTapped(object sender, ItemTappedEventArgs e)
+        {
+            ViewModel.SelectItemCommand.Execute(e.Item);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+// Stands in for Xamarin.Essentials' PermissionStatus.
+namespace Xamarin.Essentials
+{
+    public enum PermissionStatus
+    {
+        Denied,
+        Granted
+    }
+}

@@ -39,6 +39,8 @@ namespace pelledor.mobile.Services.Data
 
         public void ResetDatabase()
         {
+            // The next Initialize sets up a new client and store on the bundled copy.
+            _client = null;
             SwitchToOriginDatabase();
         }
 

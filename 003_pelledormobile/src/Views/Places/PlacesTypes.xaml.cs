@@ -11,17 +11,6 @@ namespace pelledor.mobile.Views.Places
         public PlacesTypes()
         {
             InitializeComponent();
-
-            // The ads turn every 5 seconds, as on the services tab; with no ads there is nothing
-            // to turn.
-            if (ViewModel.Ads.Count > 0)
-            {
-                Device.StartTimer(TimeSpan.FromSeconds(5), () =>
-                {
-                    AdsCarousel.Position = (AdsCarousel.Position + 1) % ViewModel.Ads.Count;
-                    return true;
-                });
-            }
         }
 
         public void OnAdsTapped(object sender, EventArgs e)

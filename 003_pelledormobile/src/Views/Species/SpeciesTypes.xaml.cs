@@ -12,16 +12,6 @@ namespace pelledor.mobile.Views.Species
         {
             InitializeComponent();
             ViewModel.Init();
-
-            // Init fills Ads, so the rotation is set up after it, as on ServicesTypes.
-            if (ViewModel.Ads.Count > 0)
-            {
-                Device.StartTimer(TimeSpan.FromSeconds(5), () =>
-                {
-                    AdsCarousel.Position = (AdsCarousel.Position + 1) % ViewModel.Ads.Count;
-                    return true;
-                });
-            }
         }
 
         protected override void OnAppearing()

@@ -1,6 +1,7 @@
 using Android.App;
 using Autofac;
 using pelledor.mobile.Droid;
+using pelledor.mobile.Helpers;
 using pelledor.mobile.Services.Interfaces;
 using pelledor.mobile.Startup;
 using pelledor.mobile.Views;
@@ -46,11 +47,13 @@ namespace pelledor.Tests
 
         /// <summary>
         /// Starts the app and goes past Login to LoadData, as skipping sign-in does, then waits
-        /// for Main.
+        /// for Main. The newsletter question counts as asked: its request, sent when the species
+        /// types tab appears, would otherwise outlive a short test and its stopped servers.
         /// </summary>
         public static async Task<RunningApp> StartLoadedAsync(string user = null)
         {
             var app = await StartAsync(user);
+            Settings.AskedPermissionForNewsletter = true;
             Resolve<IPageService>().SetPage(new LoadData());
             await app.WaitForPageAsync<Main>();
             return app;

@@ -20,8 +20,8 @@ namespace pelledor.mobile.Services
     /// </summary>
     public class RegisterService : IRegisterService
     {
-        public static readonly string AUTHORITY_URL = Environment.GetEnvironmentVariable("PELLEDOR_AUTHORITY_URL") ?? "https://identity.example";
-        public static readonly string USER_API_ENDPOINT = Environment.GetEnvironmentVariable("PELLEDOR_USER_API_URL") ?? "https://identity-api.example";
+        public static string AUTHORITY_URL => Environment.GetEnvironmentVariable("PELLEDOR_AUTHORITY_URL") ?? "https://identity.example";
+        public static string USER_API_ENDPOINT => Environment.GetEnvironmentVariable("PELLEDOR_USER_API_URL") ?? "https://identity-api.example";
 
         private readonly Uri _authorityUri = new Uri(AUTHORITY_URL);
         private readonly Uri _userEndpointUri = new Uri(USER_API_ENDPOINT);

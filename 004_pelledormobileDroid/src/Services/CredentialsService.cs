@@ -70,7 +70,7 @@ namespace pelledor.mobile.Droid.Services
             {
                 // A failed parse leaves DateTime.MinValue, so an unreadable expiry counts as
                 // expired.
-                DateTime.TryParseExact(Account.Properties["ExpireDate"], "MM/dd/yyyy hh:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime expireDate);
+                DateTime.TryParseExact(Account.Properties["ExpireDate"], "MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime expireDate);
 
                 // The stored expiry is compared against local device time.
                 return expireDate > DateTime.Now;

@@ -13,6 +13,15 @@ namespace pelledor.mobile.Models.Species
     /// </summary>
     public class FilterModel : IFilterModel
     {
+        /// <summary>
+        /// Weapon and zone start at their "all" entries, so a new model shows, and resets to, no filter.
+        /// </summary>
+        public FilterModel()
+        {
+            HuntingWeapon = AllWeapons;
+            Zone = AllZones;
+        }
+
         public SpeciesTypes Type { get; set; }
         public DateTime? Date { get; set; }
         public HuntingWeapons HuntingWeapon { get; set; }

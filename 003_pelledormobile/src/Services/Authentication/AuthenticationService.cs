@@ -15,8 +15,8 @@ namespace pelledor.mobile.Services.Authentication
     /// </summary>
     public class AuthenticationService : IAuthenticationService
     {
-        public static readonly string AUTHORITY_URL = Environment.GetEnvironmentVariable("PELLEDOR_AUTHORITY_URL") ?? "https://identity.example";
-        public static readonly string USER_API_ENDPOINT = Environment.GetEnvironmentVariable("PELLEDOR_USER_API_URL") ?? "https://identity-api.example";
+        public static string AUTHORITY_URL => Environment.GetEnvironmentVariable("PELLEDOR_AUTHORITY_URL") ?? "https://identity.example";
+        public static string USER_API_ENDPOINT => Environment.GetEnvironmentVariable("PELLEDOR_USER_API_URL") ?? "https://identity-api.example";
         /// <summary>
         /// Not an http(s) address, so the web view stops on it and the caller reads the code from it.
         /// </summary>
@@ -51,7 +51,7 @@ namespace pelledor.mobile.Services.Authentication
             var result = new ServiceResult<string>();
             var response = new AuthorizeResponse(url);
 
-            if (response.IsError)
+            if (response.IsError || string.IsNullOrEmpty(response.Code))
             {
                 result.AddError(Strings.Error_Occured);
                 return result;
@@ -94,7 +94,7 @@ namespace pelledor.mobile.Services.Authentication
                     Token = tokenResponse.AccessToken,
                     RefreshToken = tokenResponse.RefreshToken,
                     IdentityToken = tokenResponse.IdentityToken,
-                    Expiration = DateTime.Now.AddSeconds(tokenResponse.ExpiresIn).ToString("MM/dd/yyyy hh:mm:ss", CultureInfo.InvariantCulture),
+                    Expiration = DateTime.Now.AddSeconds(tokenResponse.ExpiresIn).ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture),
                     Username = result.Data
                 });
             }

@@ -267,10 +267,21 @@ namespace pelledor.Tests
             return await app.WaitForPageAsync<T>();
         }
 
+        /// <summary>
+        /// Waits up to ten seconds; a check that throws (e.g. on a file being written) counts as not yet.
+        /// </summary>
         internal static async Task WaitUntil(Func<bool> condition)
         {
-            for (var i = 0; i < 100 && !condition(); i++)
+            for (var i = 0; i < 100; i++)
             {
+                try
+                {
+                    if (condition())
+                        return;
+                }
+                catch (Exception)
+                {
+                }
                 await Task.Delay(100);
             }
             Assert.True(condition());

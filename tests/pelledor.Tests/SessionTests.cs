@@ -32,7 +32,7 @@ namespace pelledor.Tests
             await RunningApp.Resolve<IPageService>().PushAsync(new WebView(Strings.Login_Title, loginUrl, NavigatingCallback(login)));
 
             var credentials = RunningApp.Resolve<ICredentialsService>();
-            await Until(() => credentials.Username != "");
+            await PlacesTests.WaitUntil(() => credentials.Username != "");
             Assert.Equal(Email, credentials.Username);
             Assert.False(login.HasError);
             Assert.IsType<Login>(app.CurrentPage);
@@ -117,12 +117,12 @@ namespace pelledor.Tests
             Assert.Equal("", credentials.Username);
             // LogoutCommand pushes this page through the generic PushPageAsync, a no-op here.
             await RunningApp.Resolve<IPageService>().PushAsync(new WebView(Strings.Settings_Logout, logoutUrl, NavigatingCallback(settings)));
-            await Until(() => Settings.IsFirstLaunch);
+            await PlacesTests.WaitUntil(() => Settings.IsFirstLaunch);
             Assert.True(Settings.IsFirstLaunch);
 
             SignIn(credentials);
             settings.DeleteAccountCommand.Execute(null);
-            await Until(() => credentials.Username == "");
+            await PlacesTests.WaitUntil(() => credentials.Username == "");
             Assert.Equal("", credentials.Username);
             Assert.True((await Register()).Success);
         }
@@ -210,7 +210,7 @@ namespace pelledor.Tests
             try
             {
                 RunningApp.Resolve<mobile.ViewModels.More.SettingsViewModel>().DeleteAccountCommand.Execute(null);
-                await Until(() => alerts.Count == 2);
+                await PlacesTests.WaitUntil(() => alerts.Count == 2);
                 Assert.Equal(new[] { Strings.Settings_DeleteAccount, "Erreur" }, alerts);
                 Assert.Equal(Email, credentials.Username);
             }
@@ -233,7 +233,7 @@ namespace pelledor.Tests
         private static async Task SignUp(SignUpViewModel signUp)
         {
             signUp.SignUpCommand.Execute(null);
-            await Until(() => !signUp.IsLoading);
+            await PlacesTests.WaitUntil(() => !signUp.IsLoading);
         }
 
         /// <summary>
@@ -244,25 +244,6 @@ namespace pelledor.Tests
             var url = Expression.Parameter(typeof(string), "url");
             var method = viewModel.GetType().GetMethod("WebViewNavigating", BindingFlags.NonPublic | BindingFlags.Instance);
             return Expression.Lambda<Func<string, Task>>(Expression.Call(Expression.Constant(viewModel), method, url), url);
-        }
-
-        /// <summary>
-        /// Waits up to ten seconds; a check that throws (e.g. a file being written) counts as not yet.
-        /// </summary>
-        private static async Task Until(Func<bool> done)
-        {
-            for (var i = 0; i < 100; i++)
-            {
-                try
-                {
-                    if (done())
-                        return;
-                }
-                catch (Exception)
-                {
-                }
-                await Task.Delay(100);
-            }
         }
     }
 }

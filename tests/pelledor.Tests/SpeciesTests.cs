@@ -38,11 +38,7 @@ namespace pelledor.Tests
             Assert.Equal(new[] { "https://www.example.org/pub/armurier", "https://www.example.org/pub/vetements" }, types.Ads.Select(x => x.Url).OrderBy(x => x));
             Assert.Contains(types.Ads, x => x.ImageRelativeUrl == app.Servers.Url + "/images/pub-armurier.png");
 
-            for (var i = 0; i < 100 && !Settings.AskedPermissionForNewsletter; i++)
-            {
-                await Task.Delay(100);
-            }
-            Assert.True(Settings.AskedPermissionForNewsletter);
+            await PlacesTests.WaitUntil(() => Settings.AskedPermissionForNewsletter);
             Assert.Equal(true, (await users.GetInformations("luc@example.com", ProvidersName.ZONE_CHASSE)).Data["AcceptNewsletter"]);
         }
 
@@ -200,8 +196,7 @@ namespace pelledor.Tests
         /// </summary>
         internal static async Task<T> TapAsync<T>(RunningApp app, BaseNavigationViewModel menu, string text) where T : Page
         {
-            menu.SelectItemCommand.Execute(menu.Items.Single(x => x.Text == text));
-            return await app.WaitForPageAsync<T>();
+            return await PlacesTests.Tap<T>(app, menu.SelectItemCommand, menu.Items.Single(x => x.Text == text));
         }
 
         /// <summary>

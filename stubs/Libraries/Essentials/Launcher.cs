@@ -1,5 +1,5 @@
 // Stands in for Xamarin.Essentials' Launcher: the app that would open the URI is the standard
-// output, which reads "open <uri>".
+// output, which reads "open <uri>", as for the Browser.
 using System;
 using System.Threading.Tasks;
 
@@ -9,13 +9,12 @@ namespace Xamarin.Essentials
     {
         public static Task OpenAsync(string uri)
         {
-            return OpenAsync(new Uri(uri));
+            return Browser.OpenAsync(uri);
         }
 
         public static Task OpenAsync(Uri uri)
         {
-            Console.WriteLine("open " + uri.AbsoluteUri);
-            return Task.CompletedTask;
+            return Browser.OpenAsync(uri);
         }
     }
 }

@@ -15,8 +15,8 @@ namespace pelledor.mobile.Services.Authentication
     /// </summary>
     public class AuthenticationService : IAuthenticationService
     {
-        public static string AUTHORITY_URL => Environment.GetEnvironmentVariable("PELLEDOR_AUTHORITY_URL") ?? "https://identity.example";
-        public static string USER_API_ENDPOINT => Environment.GetEnvironmentVariable("PELLEDOR_USER_API_URL") ?? "https://identity-api.example";
+        public static string AUTHORITY_URL => RegisterService.AUTHORITY_URL;
+        public static string USER_API_ENDPOINT => RegisterService.USER_API_ENDPOINT;
         /// <summary>
         /// Not an http(s) address, so the web view stops on it and the caller reads the code from it.
         /// </summary>

@@ -39,6 +39,7 @@ namespace pelledor.Tests
             Assert.Equal("Pourvoiries", outfitters.Title);
             var members = (await Tap<PlacesPage>(app, outfitters.SelectItemCommand, outfitters.Items[0])).ViewModel;
             Assert.Equal(new[] { LacBrule }, Names(members.Items));
+            Assert.Equal("Pourvoiries non membres de la FPQ", outfitters.Items[1].Text);
             var others = (await Tap<PlacesPage>(app, outfitters.SelectItemCommand, outfitters.Items[1])).ViewModel;
             Assert.Equal(new[] { RiviereNoire }, Names(others.Items));
         }
@@ -81,6 +82,18 @@ namespace pelledor.Tests
                 filters.FilterCommand.Execute(null);
                 await app.WaitForPageAsync<PlacesPage>();
                 Assert.Equal(new[] { Castors }, Names(list.Items));
+
+                // Reopened, the filters show the choices; a reset brings every picker back to "all".
+                list.OpenFiltersCommand.Execute(null);
+                await RunningApp.Resolve<IPageService>().PushModalAsync(new PlaceFilters(list.FilterModel));
+                var again = (await app.WaitForPageAsync<PlaceFilters>()).ViewModel;
+                Assert.Equal(10, again.SelectedProximity.Distance);
+                (again.SelectedRegion, again.SelectedSpecie) = (again.Regions[1], again.Species[1]);
+                again.ResetCommand.Execute(null);
+                Assert.Equal((Guid.Empty, Guid.Empty, null), (again.SelectedRegion.Id, again.SelectedSpecie.Id, again.SelectedProximity));
+                again.FilterCommand.Execute(null);
+                await app.WaitForPageAsync<PlacesPage>();
+                Assert.Equal(new[] { Montagnes, Castors }, Names(list.Items));
             }
             finally
             {
@@ -98,7 +111,7 @@ namespace pelledor.Tests
             var page = await Tap<PlaceDetails>(app, list.SelectItemCommand, list.Items[0]);
 
             var details = page.ViewModel;
-            Assert.Equal(("Pourvoiries", LacBrule, "Mauricie"), (details.Title, details.Name, details.Region));
+            Assert.Equal(("Pourvoiries", LacBrule, "Mauricie", "156 kms"), (details.Title, details.Name, details.Region, details.Distance));
             Assert.Equal(new[] { app.Servers.Url + "/images/lac-brule-chalet.png", app.Servers.Url + "/images/lac-brule-lac.png" }, details.Images.OrderBy(x => x));
             Assert.Equal(new[] { "icon_venison_orignal.png", "icon_venison_ours.png" }, details.AcceptedVenisonsImages);
             Assert.True(details.ViewOnMapButtonVisible);
@@ -147,6 +160,11 @@ namespace pelledor.Tests
 
             map.Map.SendInfoWindowClicked(map.Map.Pins.Single(x => x.Label == GrandsPins));
             Assert.Equal(GrandsPins, (await app.WaitForPageAsync<PlaceDetails>()).ViewModel.Name);
+
+            // Back on the map, the pins are those of the selection, once each.
+            await RunningApp.Resolve<IPageService>().PopAsync();
+            await WaitUntil(() => app.CurrentPage == page);
+            await WaitUntil(() => map.Map.Pins.Count == 6 && map.Map.Pins.All(x => x.IsVisible));
         }
 
         [Fact]
@@ -180,6 +198,15 @@ namespace pelledor.Tests
             var places = new PlacesPage((string)args[0], filter).ViewModel;
             Assert.Equal("Planificateur", places.Title);
             Assert.Equal(new[] { GrandsPins, LacBrule }, Names(places.Items));
+
+            // A reset brings every picker back to "all", and the search to every place.
+            (planner.SelectedPlaceType, planner.SelectedActivity, planner.SelectedProximity) = (planner.PlacesTypes[1], planner.Activities[1], planner.Proximities[0]);
+            planner.ResetCommand.Execute(null);
+            Assert.Equal(new[] { Guid.Empty }, new[] { planner.SelectedSpecies.Id, planner.SelectedHuntingWeapon.Id, planner.SelectedPlaceType.Id, planner.SelectedActivity.Id }.Distinct());
+            Assert.Equal((null, null), (planner.SelectedDate, planner.SelectedProximity));
+            planner.FilterCommand.Execute(null);
+            var reset = (FilterModel)((object[])((PageCalls)pages).Calls.Last().Args[0])[1];
+            Assert.Equal(Names(RunningApp.Resolve<IPlacesDataService>().GetPlaces(null, "", 0)), Names(new PlacesPage("", reset).ViewModel.Items));
         }
 
         [Fact]

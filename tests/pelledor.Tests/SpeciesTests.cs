@@ -188,6 +188,7 @@ namespace pelledor.Tests
             Assert.Equal("Filet d'orignal au poivre", recipe.Title);
             Assert.Equal("Un classique de camp de chasse.", recipe.Introduction);
             Assert.Equal("Chef Gagnon", recipe.Author);
+            Assert.Equal("• 600 g de viande• 1 oignon• 250 ml de bouillon• Sel et poivre", recipe.Ingredients);
             Assert.Equal(new[] { app.Servers.Url + "/images/rec-orignal-filet-plat.png" }, recipe.Images);
         }
 

@@ -30,7 +30,7 @@ namespace pelledor.mobile.Resources
         public static string Newsletter => "Infolettre";
         public static string NewsletterPopupQuestion => "Voulez-vous recevoir notre infolettre?";
         public static string No => "Non";
-        public static string Not_A_Member_Title => "Toutes les pourvoiries";
+        public static string Not_A_Member_Title => "Pourvoiries non membres de la FPQ";
         public static string Outfitters_Title => "Pourvoiries";
         public static string PlaceTypes => "Types de lieux";
         public static string Place_FreeTerritory_Title => "Territoire libre";

@@ -11,6 +11,15 @@ namespace pelledor.mobile.Models.Places
     /// </summary>
     public class FilterModel : IFilterModel
     {
+        /// <summary>
+        /// Region and species start at their "all" entries, so a new model shows, and resets to, no filter.
+        /// </summary>
+        public FilterModel()
+        {
+            Region = AllRegions;
+            Specie = AllSpecies;
+        }
+
         public PlacesTypes PlaceType { get; set; }
         /// <summary>
         /// Set from ServiceType by the places data service.

@@ -186,10 +186,9 @@ namespace pelledor.mobile.ViewModels.Places
                     // The distance is measured from App.CurrentLocation, which must already be set
                     // before Init runs.
                     var distance = Xamarin.Essentials.Location.CalculateDistance(App.CurrentLocation.Latitude, App.CurrentLocation.Longitude, startlocation, DistanceUnits.Kilometers);
-                    // The distance is written back onto the place object, not the Distance
-                    // property; 12.6 km rounds to "13 kms" because Convert.ToInt32 rounds to
-                    // nearest.
-                    place.DistanceFrom = $"{Convert.ToInt32(distance)} kms";
+                    // The distance is written back onto the place object and shown in Distance;
+                    // 12.6 km rounds to "13 kms" because Convert.ToInt32 rounds to nearest.
+                    Distance = place.DistanceFrom = $"{Convert.ToInt32(distance)} kms";
                 }
                 
             }

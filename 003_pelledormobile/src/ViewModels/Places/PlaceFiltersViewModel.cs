@@ -179,17 +179,15 @@ namespace pelledor.mobile.ViewModels.Places
 
         public void ResetFilters()
         {
-            // Reset keeps the place type and FPQ membership and clears only region, species,
-            // proximity and position.
+            // Reset keeps the place type and FPQ membership; region and species go back to their
+            // "all" entries and the distance is cleared.
             Model = new FilterModel
             {
                 PlaceType = Model.PlaceType,
                 FpqMember = Model.FpqMember
             };
 
-            // With the new model's fields null, no picker is re-selected, so the previous
-            // SelectedRegion, SelectedSpecie, SelectedProximity and SelectedPosition keep their
-            // values.
+            SelectedProximity = null;
             InitPickerWithSelectedValues();
         }
 

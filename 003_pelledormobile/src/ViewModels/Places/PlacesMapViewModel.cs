@@ -120,14 +120,14 @@ namespace pelledor.mobile.ViewModels.Places
         }
 
         /// <summary>
-        /// Pins are only added, never cleared, so calling this again adds the current selection on
-        /// top of the pins already shown.
+        /// Replaces the pins shown with those of the current selection.
         /// </summary>
         public async Task SetPins()
         {
             var model = await _placesDataService.GetAllPlacesByPlaceTypesForMap(GetSelectedPlaceTypesIds());
 
-            // Each model supplies a ready-built Pin; an empty selection yields no new pins.
+            // Each model supplies a ready-built Pin; an empty selection leaves no pins.
+            Map.Pins.Clear();
             foreach (var placesMapModel in model)
             {
                 Map.Pins.Add(placesMapModel.Pin);

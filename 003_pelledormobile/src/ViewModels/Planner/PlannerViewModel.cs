@@ -231,12 +231,13 @@ namespace pelledor.mobile.ViewModels.Planner
         }
 
         /// <summary>
-        /// Model is replaced with an empty filter. The current selections are not cleared here,
-        /// because InitPickerWithSelectedValues only assigns fields that are non-null in Model.
+        /// Model is replaced with a filter holding the "all" entries, which InitPickerWithSelectedValues
+        /// selects by their empty Id; the date and the distance are cleared.
         /// </summary>
         public void ResetFilters()
         {
-            Model = new FilterModel();
+            Model = new FilterModel { PlaceType = PlacesTypes[0], HuntingWeapon = Weapons[0], Activity = Activities[0] };
+            SelectedProximity = null;
             InitPickerWithSelectedValues();
         }
 

@@ -102,20 +102,19 @@ namespace pelledor.mobile.ViewModels.Species.Recipes
             Introduction = recipe.Introduction;
 
             var doc = new HtmlDocument();
-            // The text sections are assigned from the raw recipe, so "##" markers are still there
-            // in the bound values and the parsed document does not affect them. Each Replace
-            // throws if that section is null.
+            // Each section is shown from its parsed document, with its "##" markers turned into
+            // bullets. Each Replace throws if that section is null.
             doc.LoadHtml(recipe.Ingredients.Replace("##", "• "));
-			Ingredients = recipe.Ingredients;
+			Ingredients = doc.DocumentNode.InnerText;
 
             doc.LoadHtml(recipe.Directions.Replace("##", "• "));
-			Directions = recipe.Directions;
+			Directions = doc.DocumentNode.InnerText;
 
             doc.LoadHtml(recipe.Details.Replace("##", "• "));
-			Details = recipe.Details;
+			Details = doc.DocumentNode.InnerText;
 
             doc.LoadHtml(recipe.Suggestions.Replace("##", "• "));
-			Suggestions = recipe.Suggestions;
+			Suggestions = doc.DocumentNode.InnerText;
 
 			Author = recipe.Author;
 		}

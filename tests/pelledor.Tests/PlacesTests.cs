@@ -163,7 +163,7 @@ namespace pelledor.Tests
 
             // Back on the map, the pins are those of the selection, once each.
             await RunningApp.Resolve<IPageService>().PopAsync();
-            await WaitUntil(() => app.CurrentPage == page);
+            await app.WaitForPageAsync<PlacesMap>();
             await WaitUntil(() => map.Map.Pins.Count == 6 && map.Map.Pins.All(x => x.IsVisible));
         }
 

@@ -2,13 +2,12 @@
 {
     using System;
     /// <summary>
-    /// Place image. The labels are declared as Guid, not as text like the labels in the other image
-    /// contracts.
+    /// Place image, with its captions as text like the labels in the other image contracts.
     /// </summary>
     public interface IPlaceImages
     {
-        Guid LabelFr { get; set; }
-        Guid LabelEn { get; set; }
+        string LabelFr { get; set; }
+        string LabelEn { get; set; }
         Guid Place_Id { get; set; }
         string ImageContentType { get; set; }
         string ImageFileName { get; set; }

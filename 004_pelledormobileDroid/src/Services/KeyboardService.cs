@@ -13,12 +13,13 @@ namespace pelledor.mobile.Droid.Services
         }
 
         /// <summary>
-        /// Gets the input method manager through the Forms.Context activity.
+        /// Gets the input method manager through the Forms.Context activity and hides the keyboard
+        /// from the window of the focused view.
         /// </summary>
         public void Hide()
         {
             var imm = Forms.Context.GetSystemService(Context.InputMethodService) as InputMethodManager;
-            imm.ToggleSoftInput(ShowFlags.Forced, HideSoftInputFlags.None);
+            imm.HideSoftInputFromWindow(((Android.App.Activity)Forms.Context).CurrentFocus?.WindowToken, HideSoftInputFlags.None);
         }
     }
 }

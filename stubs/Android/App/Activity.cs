@@ -23,5 +23,10 @@ namespace Android.App
         protected internal virtual void OnResume()
         {
         }
+
+        /// <summary>
+        /// The host shows no native views, so none has the focus.
+        /// </summary>
+        public Android.Views.View CurrentFocus => null;
     }
 }

@@ -5,6 +5,7 @@ using Android.Content;
 using Android.Content.Res;
 using Android.Graphics;
 using Android.Graphics.Drawables;
+using Android.OS;
 
 namespace Android.Views
 {
@@ -19,6 +20,8 @@ namespace Android.Views
         public Context Context { get; }
 
         public IntPtr Handle { get; }
+
+        public IBinder WindowToken { get; }
 
         public Resources Resources => Context.Resources;
 
@@ -43,6 +46,10 @@ namespace Android.Views
         }
 
         public void SetPadding(int left, int top, int right, int bottom)
+        {
+        }
+
+        protected virtual void OnSizeChanged(int w, int h, int oldw, int oldh)
         {
         }
     }

@@ -85,8 +85,8 @@ namespace pelledor.mobile.Droid.Extensions.Syvania
                 // The drawable keeps its own bitmap size, so the padded bitmap sets the icon's
                 // bounds.
                 targetEntry.SetCompoundDrawablesWithIntrinsicBounds(imgDrawable, null, null, null);
-                // Padding is passed as raw pixels, with no density conversion.
-                targetEntry.SetPadding((int)ExtendedEntry.Padding.Left, (int)ExtendedEntry.Padding.Top, (int)ExtendedEntry.Padding.Right, (int)ExtendedEntry.Padding.Bottom); ;
+                // Padding is in device-independent units too and is turned into pixels.
+                targetEntry.SetPadding(RequestToPixels((int)ExtendedEntry.Padding.Left), RequestToPixels((int)ExtendedEntry.Padding.Top), RequestToPixels((int)ExtendedEntry.Padding.Right), RequestToPixels((int)ExtendedEntry.Padding.Bottom)); ;
             }
         }
 

@@ -35,9 +35,18 @@ namespace pelledor.mobile.Droid.Extensions.Syvania
             if (ExtendedScrollView.BackgroundImage != null)
             {
                 _bitmapImageBackground = await new FileImageSourceHandler().LoadImageAsync(ExtendedScrollView.BackgroundImage, Context);
-                // Width and Height may still be 0 before layout.
+                // Width and Height may still be 0 before layout; OnSizeChanged draws the image
+                // again once the view has its size.
                 Background = new Android.Graphics.Drawables.BitmapDrawable(ResizeBitmap(_bitmapImageBackground, Width, Height));
             }
+        }
+
+        protected override void OnSizeChanged(int w, int h, int oldw, int oldh)
+        {
+            base.OnSizeChanged(w, h, oldw, oldh);
+
+            if (_bitmapImageBackground != null)
+                Background = new Android.Graphics.Drawables.BitmapDrawable(ResizeBitmap(_bitmapImageBackground, w, h));
         }
         private Bitmap ResizeBitmap(Android.Graphics.Bitmap originalImage, int widthToScale, int heightToScale)
         {

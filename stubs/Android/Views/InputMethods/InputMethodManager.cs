@@ -1,16 +1,17 @@
 // Stands in for Android.Views.InputMethods.InputMethodManager: the soft keyboard, which the host does not have.
+using Android.OS;
+
 namespace Android.Views.InputMethods
 {
     public class InputMethodManager
     {
-        public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags)
+        /// <summary>
+        /// No keyboard is ever shown here, so there is none to hide.
+        /// </summary>
+        public bool HideSoftInputFromWindow(IBinder windowToken, HideSoftInputFlags flags)
         {
+            return false;
         }
-    }
-
-    public enum ShowFlags
-    {
-        Forced = 2
     }
 
     public enum HideSoftInputFlags

@@ -5,6 +5,7 @@ using pelledor.mobile.Enums;
 using pelledor.mobile.Extensions.Syvania;
 using pelledor.mobile.Models;
 using pelledor.mobile.Models.Places;
+using pelledor.mobile.Services.Data;
 using pelledor.mobile.Services.Data.PlacesAndActivites;
 using pelledor.mobile.Services.Interfaces;
 using pelledor.mobile.Startup;
@@ -126,6 +127,13 @@ namespace pelledor.Tests
             Assert.Equal("Chalets équipés pour 4 à 8 personnes.", lodging.AccommodationInformation);
             var hunt = Section<PlaceSpeciesHuntTypesViewModel>(page, "SpeciesHuntTypesSection");
             Assert.Equal(("Orignal, ours noir, gélinotte", "Affût, approche"), (hunt.Species, hunt.HuntTypes));
+            Assert.Equal(new[] { "Le chalet", "Le lac" }, RunningApp.Resolve<IPlacesDataService>().GetImage(list.Items[0].Id).Select(x => x.LabelFr).OrderBy(x => x));
+
+            // A position without its second part gives no distance, in the list as in the details.
+            using (var store = RunningApp.Resolve<DatabaseContext>().Connection)
+                store.Execute("UPDATE Places SET GpsCoordinate = ? WHERE NameFr = ?", "46.8", LacBrule);
+            var place = new PlacesPage(list.Title, list.FilterModel).ViewModel.Items.Single(x => x.NameFr == LacBrule);
+            Assert.Equal((null, null), (place.DistanceFrom, new PlaceDetails(place).ViewModel.Distance));
         }
 
         [Fact]
@@ -207,6 +215,11 @@ namespace pelledor.Tests
             planner.FilterCommand.Execute(null);
             var reset = (FilterModel)((object[])((PageCalls)pages).Calls.Last().Args[0])[1];
             Assert.Equal(Names(RunningApp.Resolve<IPlacesDataService>().GetPlaces(null, "", 0)), Names(new PlacesPage("", reset).ViewModel.Items));
+
+            // A saved filter brings back its position with its locality.
+            var saved = new PositionModel { Latitude = 47.1, Longitude = -71.3, Locality = "Québec" };
+            planner.Init(new FilterModel { Position = saved, Locality = "Québec" });
+            Assert.Equal((saved, "Québec"), (planner.SelectedPosition, planner.CurrentLocation));
         }
 
         [Fact]

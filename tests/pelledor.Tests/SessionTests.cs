@@ -1,11 +1,13 @@
 using System.Linq.Expressions;
 using System.Reflection;
+using Autofac;
 using pelledor.mobile.Helpers;
 using pelledor.mobile.Models;
 using pelledor.mobile.Resources;
 using pelledor.mobile.Services.Authentication;
 using pelledor.mobile.Services.Credentials;
 using pelledor.mobile.Services.Interfaces;
+using pelledor.mobile.Startup;
 using pelledor.mobile.ViewModels.Session;
 using pelledor.mobile.Views;
 using pelledor.mobile.Views.Session;
@@ -162,9 +164,11 @@ namespace pelledor.Tests
                 "pelledormobile://signin-callback?code=unknown&state=1",
                 "pelledormobile://signin-callback?state=1",
             };
+            var pages = DispatchProxy.Create<IPageService, PlacesTests.PageCalls>();
+            using var scope = AppContainer.Container.BeginLifetimeScope(b => b.RegisterInstance(pages));
             foreach (var redirect in redirects)
             {
-                var login = RunningApp.Resolve<LoginViewModel>();
+                var login = scope.Resolve<LoginViewModel>();
                 var navigating = NavigatingCallback(login).Compile();
 
                 // Addresses before the redirect are ignored.
@@ -174,7 +178,10 @@ namespace pelledor.Tests
                 await navigating(redirect);
                 Assert.Equal(Strings.Error_Occured, login.ErrorLabel);
                 Assert.Equal("", RunningApp.Resolve<ICredentialsService>().Username);
+                // The user stays on Login, not loading, with the error in view.
+                Assert.False(login.IsLoading);
             }
+            Assert.DoesNotContain(((PlacesTests.PageCalls)pages).Calls, x => x.Method.Name == "SetPage");
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using pelledor.common.DTOs;
 using pelledor.mobile.Models.Species;
 using pelledor.mobile.Services.Advertising;
+using pelledor.mobile.Services.Data;
 using pelledor.mobile.Services.Data.HuntingWeapons;
 using pelledor.mobile.Services.Data.Species;
 using pelledor.mobile.Services.Data.Zones;
@@ -76,6 +77,10 @@ namespace pelledor.Tests
             Assert.Equal(new[] { "Z27 Arc", "Z27 Arme à feu", "Z29 Arme à feu" }, hare.Select(x => $"{x.ZoneAbbr} {x.WeaponName}").OrderBy(x => x));
             Assert.All(hare, x => Assert.Equal(("", "Aucune", "Aucune", new DateTime(2026, 9, 1), new DateTime(2027, 3, 31), "Zone de chasse"),
                 (x.SubSpecies, x.DaylyLimit, x.PossessionLimit, x.StartDate, x.EndDate, x.ZoneType)));
+            // A season's weapons come from its own links, not from the species' weapon list.
+            using (var store = RunningApp.Resolve<DatabaseContext>().Connection)
+                store.Execute("DELETE FROM HuntingWeaponSpecies");
+            Assert.Equal(3, species.GetZoneRulesGroupedBySubSpeciesAndPeriod(all.Single(x => x.NameFr == "Lièvre d'Amérique").Id).Count());
 
             var moose = species.GetZoneRulesGroupedBySubSpeciesAndPeriod(all.Single(x => x.NameFr == "Orignal").Id).ToList();
             Assert.Equal(5, moose.Count);
@@ -98,6 +103,11 @@ namespace pelledor.Tests
             byWeapon.SearchCommand.Execute(null);
             Assert.True(byWeapon.IsEmpty);
             Assert.Equal("Aucun résultat pour les critères sélectionnés", byWeapon.EmptyText);
+
+            // A species with no season anywhere lists no zone.
+            var noZone = RunningApp.Resolve<SpeciesZoneRulesViewModel>();
+            noZone.Init(new pelledor.common.MobileTables.Species { Id = Guid.NewGuid() });
+            Assert.Equal(("Règles par zone", "Choisissez une zone", true), (noZone.Title, noZone.Zones.Single().NameFr, noZone.IsEmpty));
         }
 
         [Fact]

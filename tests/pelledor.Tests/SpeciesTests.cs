@@ -40,6 +40,13 @@ namespace pelledor.Tests
 
             await PlacesTests.WaitUntil(() => Settings.AskedPermissionForNewsletter);
             Assert.Equal(true, (await users.GetInformations("luc@example.com", ProvidersName.ZONE_CHASSE)).Data["AcceptNewsletter"]);
+
+            // A users API that cannot be reached leaves the question for a later appearance.
+            Settings.AskedPermissionForNewsletter = false;
+            Environment.SetEnvironmentVariable("PELLEDOR_USER_API_URL", "http://127.0.0.1:9");
+            RunningApp.Resolve<mobile.ViewModels.Species.SpeciesTypesViewModel>().OnAppearing();
+            await Task.Delay(1000);
+            Assert.False(Settings.AskedPermissionForNewsletter);
         }
 
         [Fact]
@@ -172,7 +179,7 @@ namespace pelledor.Tests
 
             var tip = new SpeciesHuntingTipDetails(tips.Tips[0]).ViewModel;
             Assert.Equal("Marc Tremblay, le 20/08/2026", tip.SubTitle);
-            Assert.Equal("Commencez par des appels de femelle doux au lever du jour, puis attendez vingt minutes.", tip.Description);
+            Assert.Equal("Commencez par des appels de femelle doux dès le lever du jour, puis attendez vingt minutes.", tip.Description);
             Assert.Equal(new[] { "Écouter des appels d'orignal https://www.example.org/conseils/appels-orignal" }, tip.UrlTitles.Select(x => $"{x.Title} {x.Url}"));
         }
 
@@ -188,7 +195,7 @@ namespace pelledor.Tests
             Assert.Equal("Filet d'orignal au poivre", recipe.Title);
             Assert.Equal("Un classique de camp de chasse.", recipe.Introduction);
             Assert.Equal("Chef Gagnon", recipe.Author);
-            Assert.Equal("• 600 g de viande• 1 oignon• 250 ml de bouillon• Sel et poivre", recipe.Ingredients);
+            Assert.Equal("• 600 g de viande• 1 oignon• 250 ml de bouillon• Sel & poivre", recipe.Ingredients);
             Assert.Equal(new[] { app.Servers.Url + "/images/rec-orignal-filet-plat.png" }, recipe.Images);
         }
 

@@ -20,15 +20,15 @@ namespace pelledor.mobile.Services.Data
     /// </summary>
     public class DataService : IDataService
     {
-        public const string BASE_URL = "http://api.hunting-data.example";
+        public const string BASE_URL = "https://api.hunting-data.example";
         /// <summary>
         /// This path is relative and resolves against BASE_URL. The other URLs are absolute and do
         /// not depend on BASE_URL.
         /// </summary>
         public const string GET_TOKEN_URL = "/token";
-        public const string GET_DATA_URL = "http://api.hunting-data.example/api/data/getdata";
-        public const string GET_VERSION_URL = "http://api.hunting-data.example/api/data/getversion";
-        public const string POST_REGISTER_URL = "http://api.hunting-data.example/api/account/register";
+        public const string GET_DATA_URL = "https://api.hunting-data.example/api/data/getdata";
+        public const string GET_VERSION_URL = "https://api.hunting-data.example/api/data/getversion";
+        public const string POST_REGISTER_URL = "https://api.hunting-data.example/api/account/register";
 
         
         private readonly ICredentialsService _credentialsService;

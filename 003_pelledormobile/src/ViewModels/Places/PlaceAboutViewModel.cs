@@ -30,10 +30,10 @@ namespace pelledor.mobile.ViewModels.Places
             Title = "À propos";
 
             var doc = new HtmlDocument();
-            // InnerText drops the tags. HTML entities are not decoded by this call.
+            // InnerText drops the tags; DeEntitize decodes the HTML entities.
             doc.LoadHtml(place.AboutUsFr);
 
-            About = doc.DocumentNode.InnerText;
+            About = HtmlEntity.DeEntitize(doc.DocumentNode.InnerText);
         }
     }
 }

@@ -169,14 +169,14 @@ namespace pelledor.mobile.ViewModels.Places
 
 
             // GpsCoordinate is expected as "latitude,longitude" with a dot decimal separator; a
-            // value without a comma throws when reading index 1.
+            // value without a comma leaves the longitude at 0.
             if (!string.IsNullOrEmpty(place.GpsCoordinate))
             {
                 double latitude = 0;
                 double longitude = 0;
 
                 double.TryParse(place.GpsCoordinate.Split(',')[0], NumberStyles.Number, CultureInfo.InvariantCulture, out latitude);
-                double.TryParse(place.GpsCoordinate.Split(',')[1], NumberStyles.Number, CultureInfo.InvariantCulture, out longitude);
+                double.TryParse(place.GpsCoordinate.Split(',').ElementAtOrDefault(1), NumberStyles.Number, CultureInfo.InvariantCulture, out longitude);
 
                 // A failed parse leaves the value at 0, so any coordinate with a zero part is
                 // treated as unknown and no distance is computed.

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Linq.Expressions;
 using System.Windows.Input;
 using MoreLinq;
@@ -51,11 +52,11 @@ namespace pelledor.mobile.ViewModels.Places
                 {
                     var latitude = 0d;
                     var longitude = 0d;
-                    // Coordinates are "lat,long" with invariant-culture decimals; a value without
-                    // a comma throws on index 1, and a failed parse leaves 0.
+                    // Coordinates are "lat,long" with invariant-culture decimals; a missing part or
+                    // a failed parse leaves 0.
                     double.TryParse(place.GpsCoordinate.Split(',')[0], NumberStyles.Number, CultureInfo.InvariantCulture,
                         out latitude);
-                    double.TryParse(place.GpsCoordinate.Split(',')[1], NumberStyles.Number, CultureInfo.InvariantCulture,
+                    double.TryParse(place.GpsCoordinate.Split(',').ElementAtOrDefault(1), NumberStyles.Number, CultureInfo.InvariantCulture,
                         out longitude);
 
                     // A zero in either coordinate is treated as unknown and skips the distance,

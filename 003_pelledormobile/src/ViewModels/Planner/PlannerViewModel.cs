@@ -188,9 +188,10 @@ namespace pelledor.mobile.ViewModels.Planner
             // First, which throws when no item matches.
             InitPickerWithSelectedValues();
 
-            // Runs after InitPickerWithSelectedValues, so the current device location always
-            // replaces any position restored from Model.
-            SelectedPosition = new PositionModel { Longitude = App.CurrentLocation.Longitude, Latitude = App.CurrentLocation.Latitude };
+            // Runs after InitPickerWithSelectedValues; the current device location is used only
+            // when Model brings no position of its own.
+            if (Model?.Position == null)
+                SelectedPosition = new PositionModel { Longitude = App.CurrentLocation.Longitude, Latitude = App.CurrentLocation.Latitude };
         }
 
         void OpenMap()

@@ -190,11 +190,12 @@ namespace pelledor.mobile.ViewModels.Session
             var result = await _authenticationService.ProcessResponse(url);
             if (!result.Success)
             {
+                // The user stays on Login and sees the error.
                 SetError(result.GetFirstError());
+                IsLoading = false;
+                return;
             }
 
-            // Reached on success and on failure alike; SetError above only changes this view
-            // model's error properties.
             _pageService.SetPage<LoadData>(null);
         }
 

@@ -26,15 +26,15 @@ namespace pelledor.mobile.ViewModels.Species
         {
             FullName = species.FullName;
 
-            // The French fields hold HTML; InnerText strips the tags so the labels show plain
-            // text, for example "<p>Forêts</p>" becomes "Forêts".
+            // The French fields hold HTML; InnerText strips the tags and DeEntitize decodes the
+            // entities, so the labels show plain text: "<p>For&ecirc;ts</p>" becomes "Forêts".
             var repartitionDocument = new HtmlDocument();
             repartitionDocument.LoadHtml(species.RepartitionFr);
-            Distribution = repartitionDocument.DocumentNode.InnerText;
+            Distribution = HtmlEntity.DeEntitize(repartitionDocument.DocumentNode.InnerText);
 
             var habitatDocument = new HtmlDocument();
             habitatDocument.LoadHtml(species.HabitatFr);
-            Habitat = habitatDocument.DocumentNode.InnerText;
+            Habitat = HtmlEntity.DeEntitize(habitatDocument.DocumentNode.InnerText);
         }
     }
 }

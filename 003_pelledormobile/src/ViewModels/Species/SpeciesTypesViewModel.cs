@@ -12,6 +12,7 @@ using pelledor.mobile.Services.Credentials;
 using pelledor.mobile.Services.Plugins;
 using pelledor.mobile.Services.Authentication;
 using System.Net.Http;
+using System.Threading.Tasks;
 using Newtonsoft.Json;
 using System.Net;
 using Valvovia.Shared.Dtos;
@@ -89,38 +90,49 @@ namespace pelledor.mobile.ViewModels.Species
                 {
                     Device.BeginInvokeOnMainThread(async () =>
                     {
-                        var username = _credentialsService.Username;
-                        var response = await _usersApiClient.GetInformations(username, ProvidersName.ZONE_CHASSE);
-                        // Round-trips response.Data through JSON to turn the untyped payload into
-                        // a UserDto.
-                        var data = JsonConvert.DeserializeObject<UserDto>(JsonConvert.SerializeObject(response.Data));
-                        // On any non-OK status the flag stays unset, so the prompt is retried next
-                        // time.
-                        if (response.Status != HttpStatusCode.OK) return;
-
-                        // Users already subscribed are never asked; only the flag is recorded.
-                        if (data.AcceptNewsletter == true)
+                        // A request that fails or times out leaves the flag unset, so the prompt is
+                        // retried next time, as on a non-OK status.
+                        try
                         {
-                            // This writes through Settings rather than the injected
-                            // _settingsProvider that was read above; both are assumed to share the
-                            // same storage.
-                            Settings.AskedPermissionForNewsletter = true;
-                        }
-                        else
-                        {
-                            var answer = await Application.Current.MainPage.DisplayAlert(Strings.Newsletter, Strings.NewsletterPopupQuestion, Strings.Accept, Strings.Refuse);
+                            var username = _credentialsService.Username;
+                            var response = await _usersApiClient.GetInformations(username, ProvidersName.ZONE_CHASSE);
+                            // Round-trips response.Data through JSON to turn the untyped payload into
+                            // a UserDto.
+                            var data = JsonConvert.DeserializeObject<UserDto>(JsonConvert.SerializeObject(response.Data));
+                            // On any non-OK status the flag stays unset, so the prompt is retried next
+                            // time.
+                            if (response.Status != HttpStatusCode.OK) return;
 
-                            if (answer == true)
+                            // Users already subscribed are never asked; only the flag is recorded.
+                            if (data.AcceptNewsletter == true)
                             {
-                                data.AcceptNewsletter = true;
-                                data.AcceptedNewsletterOn = DateTime.UtcNow;
-                                var user = new ProviderDto<UserDto> { UserName = username, Key = ProvidersName.ZONE_CHASSE, Tenant = "valvovia", Infos = data };
-                                await _usersApiClient.EditUser(username, user);
+                                // This writes through Settings rather than the injected
+                                // _settingsProvider that was read above; both are assumed to share the
+                                // same storage.
+                                Settings.AskedPermissionForNewsletter = true;
                             }
+                            else
+                            {
+                                var answer = await Application.Current.MainPage.DisplayAlert(Strings.Newsletter, Strings.NewsletterPopupQuestion, Strings.Accept, Strings.Refuse);
 
-                            // Set whether the user accepted or refused, so the question is asked
-                            // once; an exception from EditUser skips this line.
-                            Settings.AskedPermissionForNewsletter = true;
+                                if (answer == true)
+                                {
+                                    data.AcceptNewsletter = true;
+                                    data.AcceptedNewsletterOn = DateTime.UtcNow;
+                                    var user = new ProviderDto<UserDto> { UserName = username, Key = ProvidersName.ZONE_CHASSE, Tenant = "valvovia", Infos = data };
+                                    await _usersApiClient.EditUser(username, user);
+                                }
+
+                                // Set whether the user accepted or refused, so the question is asked
+                                // once; an exception from EditUser skips this line.
+                                Settings.AskedPermissionForNewsletter = true;
+                            }
+                        }
+                        catch (HttpRequestException)
+                        {
+                        }
+                        catch (TaskCanceledException)
+                        {
                         }
                     });
                 }

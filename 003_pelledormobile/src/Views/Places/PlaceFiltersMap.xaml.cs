@@ -35,8 +35,8 @@ namespace pelledor.mobile.Views.Places
                 Label = ""
             };
 
-            // Each appearance adds another pin and another handler below, since neither is
-            // removed.
+            // Each appearance replaces the pin, so only the current one shows.
+            MyMap.Pins.Clear();
             MyMap.Pins.Add(pin);
 
             // Any map property change moves the pin to the visible center and stores that center,

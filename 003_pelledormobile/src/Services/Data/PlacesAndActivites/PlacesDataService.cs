@@ -141,7 +141,7 @@ namespace pelledor.mobile.Services.Data.PlacesAndActivites
                 // the invariant culture. The proximity filter reads the same string as longitude
                 // then latitude.
                 placesMap.Pin.Position = new Position(Convert.ToDouble(coor[0], CultureInfo.InvariantCulture),
-                                                        Convert.ToDouble(coor[1], CultureInfo.InvariantCulture));
+                                                        Convert.ToDouble(coor.ElementAtOrDefault(1), CultureInfo.InvariantCulture));
                 list.Add(placesMap);
             }
 
@@ -159,10 +159,10 @@ namespace pelledor.mobile.Services.Data.PlacesAndActivites
                 if (model.ServiceType != ServicesTypesEnum.NONE)
                 {
                     var serviceDisplayName = model.ServiceType.GetAttribute<DisplayAttribute>();
-                    // Matches the enum's Display name against the French sub-type names.
-                    // Guid.Parse throws when no sub-type matches, because a null PlacesTypeId
-                    // reaches Parse.
+                    // Matches the enum's Display name against the French sub-type names; when no
+                    // sub-type matches, there are no places of that service.
                     model.SubPlaceType = GetSubPlacesTypes().SingleOrDefault(s => s.NameFr == serviceDisplayName?.Name);
+                    if (model.SubPlaceType == null) return Enumerable.Empty<Places>();
                     model.PlaceType = new PlacesTypes() { Id = Guid.Parse(model.SubPlaceType?.PlacesTypeId) };
                 }
 
@@ -256,7 +256,7 @@ namespace pelledor.mobile.Services.Data.PlacesAndActivites
                             // as latitude, using the invariant culture. A failed parse leaves 0,
                             // and a zero in either coordinate drops the place.
                             double.TryParse(place.GpsCoordinate.Split(',')[0], NumberStyles.Float, CultureInfo.InvariantCulture, out lon);
-                            double.TryParse(place.GpsCoordinate.Split(',')[1], NumberStyles.Float, CultureInfo.InvariantCulture, out lat);
+                            double.TryParse(place.GpsCoordinate.Split(',').ElementAtOrDefault(1), NumberStyles.Float, CultureInfo.InvariantCulture, out lat);
                             // The distance comes back in metres, is divided by 1000 and rounded to
                             // whole kilometres, then must be strictly less than
                             // Proximity.Distance. Example: 4600 m becomes 5 km, which fails a 5 km
@@ -300,7 +300,7 @@ namespace pelledor.mobile.Services.Data.PlacesAndActivites
                     double lon;
                     double lat;
                     double.TryParse(place.GpsCoordinate.Split(',')[0], NumberStyles.Float, CultureInfo.InvariantCulture, out lon);
-                    double.TryParse(place.GpsCoordinate.Split(',')[1], NumberStyles.Float, CultureInfo.InvariantCulture, out lat);
+                    double.TryParse(place.GpsCoordinate.Split(',').ElementAtOrDefault(1), NumberStyles.Float, CultureInfo.InvariantCulture, out lat);
                     if (lat != 0 && lon != 0)
                     {
                         // Distance is shown rounded to whole kilometres, with a French suffix, and

@@ -253,7 +253,6 @@ namespace pelledor.mobile.Services.Data.Species
                  "\r\nFROM" +
                  "\r\n    SpeciesZoneRules" +
                  "\r\nLEFT OUTER JOIN SubSpecies ON SpeciesZoneRules.SubSpecies_id = SubSpecies.id," +
-                 "\r\n HuntingWeaponSpecies," +
                  "\r\n HuntingWeaponSpeciesZoneRules," +
                  "\r\n HuntingWeapons," +
                  "\r\n Zones," +

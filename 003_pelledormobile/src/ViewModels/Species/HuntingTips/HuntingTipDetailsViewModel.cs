@@ -50,8 +50,9 @@ namespace pelledor.mobile.ViewModels.Species.HuntingTips
 
 			var doc = new HtmlDocument();
 			doc.LoadHtml(dto.DescriptionFr);
-			// Only the HTML's text is kept; its tags and link targets are dropped.
-			Description = doc.DocumentNode.InnerText;
+			// Only the HTML's text is kept, with its entities decoded; its tags and link targets
+			// are dropped.
+			Description = HtmlEntity.DeEntitize(doc.DocumentNode.InnerText);
 
             var urlTitlesRequest = _urlTitlesDataTable.table.Where(x => x.HuntTipsId == dto.Id);
 

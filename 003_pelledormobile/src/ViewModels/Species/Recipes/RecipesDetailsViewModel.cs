@@ -102,19 +102,19 @@ namespace pelledor.mobile.ViewModels.Species.Recipes
             Introduction = recipe.Introduction;
 
             var doc = new HtmlDocument();
-            // Each section is shown from its parsed document, with its "##" markers turned into
-            // bullets. Each Replace throws if that section is null.
+            // Each section is shown from its parsed document's decoded text, with its "##" markers
+            // turned into bullets. Each Replace throws if that section is null.
             doc.LoadHtml(recipe.Ingredients.Replace("##", "• "));
-			Ingredients = doc.DocumentNode.InnerText;
+			Ingredients = HtmlEntity.DeEntitize(doc.DocumentNode.InnerText);
 
             doc.LoadHtml(recipe.Directions.Replace("##", "• "));
-			Directions = doc.DocumentNode.InnerText;
+			Directions = HtmlEntity.DeEntitize(doc.DocumentNode.InnerText);
 
             doc.LoadHtml(recipe.Details.Replace("##", "• "));
-			Details = doc.DocumentNode.InnerText;
+			Details = HtmlEntity.DeEntitize(doc.DocumentNode.InnerText);
 
             doc.LoadHtml(recipe.Suggestions.Replace("##", "• "));
-			Suggestions = doc.DocumentNode.InnerText;
+			Suggestions = HtmlEntity.DeEntitize(doc.DocumentNode.InnerText);
 
 			Author = recipe.Author;
 		}

@@ -53,10 +53,10 @@ namespace pelledor.mobile.ViewModels.Species.ZoneRules
             FullName = species.FullName;
             Zones = new ObservableCollection<Zones>(_zoneDataService.GetZones(species.Id)
                 .OrderBy(x => x.Order));
-            // Zones.First() throws when the species has no zones; an empty list is not handled.
-            // The first zone's IsDistrict decides the title and placeholder for the whole list, so
-            // the species is assumed to be all districts or all zones.
-            if (Zones.First().IsDistrict)
+            // A species with no zones gets the zone title and an empty list. The first zone's
+            // IsDistrict decides the title and placeholder for the whole list, so the species is
+            // assumed to be all districts or all zones.
+            if (Zones.FirstOrDefault()?.IsDistrict == true)
             {
                 Title = Resources.Strings.SpeciesDistrictRules_Title;
                 Zones.Insert(0, new Zones { NameFr = "Choisissez un district" });

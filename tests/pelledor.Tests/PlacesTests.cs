@@ -129,11 +129,14 @@ namespace pelledor.Tests
             Assert.Equal(("Orignal, ours noir, gélinotte", "Affût, approche"), (hunt.Species, hunt.HuntTypes));
             Assert.Equal(new[] { "Le chalet", "Le lac" }, RunningApp.Resolve<IPlacesDataService>().GetImage(list.Items[0].Id).Select(x => x.LabelFr).OrderBy(x => x));
 
-            // A position without its second part gives no distance, in the list as in the details.
+            // A position without its second part gives no distance, in the list as in the details,
+            // and the map app searches for the address.
             using (var store = RunningApp.Resolve<DatabaseContext>().Connection)
                 store.Execute("UPDATE Places SET GpsCoordinate = ? WHERE NameFr = ?", "46.8", LacBrule);
             var place = new PlacesPage(list.Title, list.FilterModel).ViewModel.Items.Single(x => x.NameFr == LacBrule);
-            Assert.Equal((null, null), (place.DistanceFrom, new PlaceDetails(place).ViewModel.Distance));
+            var noPosition = new PlaceDetails(place).ViewModel;
+            Assert.Equal((null, null), (place.DistanceFrom, noPosition.Distance));
+            Assert.StartsWith("open geo:0,0?q=100", Output(() => noPosition.TapAddressCommand.Execute(null)));
         }
 
         [Fact]

@@ -11,12 +11,12 @@ namespace pelledor.mobile.Helpers
     public static class ExternalAppUriHelper
     {
         /// <summary>
-        /// gps is "latitude,longitude" with invariant-culture decimals. Without it the map app
-        /// searches for the address instead.
+        /// gps is "latitude,longitude" with invariant-culture decimals. Without it, or without its
+        /// second part, the map app searches for the address instead.
         /// </summary>
         public static async Task LaunchMapAppAsync(string name, string address, string gps)
         {
-            if (string.IsNullOrEmpty(gps))
+            if (string.IsNullOrEmpty(gps) || !gps.Contains(","))
             {
                 await Launcher.OpenAsync("geo:0,0?q=" + Uri.EscapeDataString(address));
                 return;

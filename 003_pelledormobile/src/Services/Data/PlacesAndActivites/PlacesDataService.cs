@@ -163,7 +163,7 @@ namespace pelledor.mobile.Services.Data.PlacesAndActivites
                     // sub-type matches, there are no places of that service.
                     model.SubPlaceType = GetSubPlacesTypes().SingleOrDefault(s => s.NameFr == serviceDisplayName?.Name);
                     if (model.SubPlaceType == null) return Enumerable.Empty<Places>();
-                    model.PlaceType = new PlacesTypes() { Id = Guid.Parse(model.SubPlaceType?.PlacesTypeId) };
+                    model.PlaceType = new PlacesTypes() { Id = Guid.Parse(model.SubPlaceType.PlacesTypeId) };
                 }
 
                 if (model.PlaceType != null && (model.PlaceType.Id != Guid.Empty))

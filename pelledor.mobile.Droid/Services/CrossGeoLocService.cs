@@ -36,13 +36,13 @@ namespace pelledor.mobile.Droid.Services
         {
             try
             {
-                var loc = new Location("target1");
-                loc.Latitude = lat1;
-                loc.Longitude = lon1;
-                var loc1 = new Location("target2");
-                loc1.Latitude = lat2;
-                loc1.Longitude = lon2;
-                return loc.DistanceTo(loc1);
+                var loc1 = new Location("target1");
+                loc1.Latitude = lat1;
+                loc1.Longitude = lon1;
+                var loc2 = new Location("target2");
+                loc2.Latitude = lat2;
+                loc2.Longitude = lon2;
+                return loc1.DistanceTo(loc2);
             }
             catch
             {

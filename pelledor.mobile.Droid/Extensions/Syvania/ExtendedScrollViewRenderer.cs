@@ -54,25 +54,25 @@ namespace pelledor.mobile.Droid.Extensions.Syvania
             if (widthToScale <= 0) widthToScale = 1;
             if (heightToScale <= 0) heightToScale = 1;
 
-            Android.Graphics.Bitmap compressedBitmap = Android.Graphics.Bitmap.CreateBitmap(widthToScale, heightToScale, Android.Graphics.Bitmap.Config.Argb8888);
+            Android.Graphics.Bitmap resizedBitmap = Android.Graphics.Bitmap.CreateBitmap(widthToScale, heightToScale, Android.Graphics.Bitmap.Config.Argb8888);
             float oldWidth = originalImage.Width;
             float oldHeight = originalImage.Height;
             // Fits the image to the view width and centres it vertically. Example: a 540×960 image
             // in a 1080×1600 view scales by 2 to 1920 high. The offset is (1600 − 1920) / 2 =
             // −160, so 160 px are cut from both the top and the bottom.
             float scaleFactor = Width / oldWidth;
-            float scaleX = 0;
-            float scaleY = (Height - oldHeight * scaleFactor) / 2;
-            Canvas canvas = new Canvas(compressedBitmap);
+            float offsetX = 0;
+            float offsetY = (Height - oldHeight * scaleFactor) / 2;
+            Canvas canvas = new Canvas(resizedBitmap);
             Matrix matrix = new Matrix();
-            matrix.PostTranslate(scaleX, scaleY);
+            matrix.PostTranslate(offsetX, offsetY);
             // PreScale after PostTranslate still applies the scale first, so the offset is in view
             // pixels.
             matrix.PreScale(scaleFactor, scaleFactor);
             Paint paint = new Paint();
             paint.FilterBitmap = true;
             canvas.DrawBitmap(originalImage, matrix, paint);
-            return compressedBitmap;
+            return resizedBitmap;
         }
     }
 }

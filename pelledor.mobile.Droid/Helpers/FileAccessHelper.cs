@@ -1,5 +1,4 @@
 using Xamarin.Forms;
-using pelledor.mobile.Droid.Helpers;
 using pelledor.mobile.Services.FileAccess;
 using System.IO;
 using Android.App;

@@ -7,11 +7,6 @@ namespace pelledor.mobile.Droid.Services
 {
     public class KeyboardService : IKeyboardService
     {
-        public KeyboardService()
-        {
-
-        }
-
         /// <summary>
         /// Gets the input method manager through the Forms.Context activity and hides the keyboard
         /// from the window of the focused view.

@@ -46,14 +46,12 @@ namespace pelledor.mobile.Droid.Extensions.Syvania
 
             if (e.PropertyName == ExtendedEntry.SourceProperty.PropertyName)
             {
-                var targetEntry = Control;
-                await SetImageSourceAsync(targetEntry, ExtendedEntry).ConfigureAwait(false);
+                await SetImageSourceAsync(Control, ExtendedEntry).ConfigureAwait(false);
             }
 
             if (e.PropertyName == ExtendedEntry.BorderColorProperty.PropertyName)
             {
-                var targetEntry = Control;
-                SetBorderColor(targetEntry, ExtendedEntry);
+                SetBorderColor(Control, ExtendedEntry);
             }
         }
 
@@ -69,8 +67,7 @@ namespace pelledor.mobile.Droid.Extensions.Syvania
                 return;
 
 
-            var imgSource = model.Source;
-            var bitmap = await GetImageFromImageSource(imgSource, Context);
+            var bitmap = await GetImageFromImageSource(model.Source, Context);
             if (bitmap == null)
                 targetEntry.SetCompoundDrawables(null, null, null, null);
             else
@@ -86,7 +83,7 @@ namespace pelledor.mobile.Droid.Extensions.Syvania
                 // bounds.
                 targetEntry.SetCompoundDrawablesWithIntrinsicBounds(imgDrawable, null, null, null);
                 // Padding is in device-independent units too and is turned into pixels.
-                targetEntry.SetPadding(RequestToPixels((int)ExtendedEntry.Padding.Left), RequestToPixels((int)ExtendedEntry.Padding.Top), RequestToPixels((int)ExtendedEntry.Padding.Right), RequestToPixels((int)ExtendedEntry.Padding.Bottom)); ;
+                targetEntry.SetPadding(RequestToPixels((int)ExtendedEntry.Padding.Left), RequestToPixels((int)ExtendedEntry.Padding.Top), RequestToPixels((int)ExtendedEntry.Padding.Right), RequestToPixels((int)ExtendedEntry.Padding.Bottom));
             }
         }
 

@@ -1,6 +1,5 @@
 using Android.Content;
 using Android.Graphics;
-using Android.Webkit;
 using Xamarin.Forms.Platform.Android;
 using pelledor.mobile.Droid.Extensions.Syvania;
 using pelledor.mobile.Extensions.Syvania;

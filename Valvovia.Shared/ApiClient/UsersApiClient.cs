@@ -42,13 +42,13 @@ namespace Valvovia.Shared.ApiClient
 
         public async Task<HttpResult> CreateUser<T>(UserRegisterDto<T> data)
         {
-            return await Post<UserRegisterDto<T>>(CreateRoute, data);
+            return await Post(CreateRoute, data);
         }
 
         public async Task<HttpResult> EditUser<T>(string userName, ProviderDto<T> data)
         {
             var route = string.Format(EditRoute, userName);
-            return await Put<ProviderDto<T>>(route, data);
+            return await Put(route, data);
         }
 
         /// <summary>
@@ -57,13 +57,13 @@ namespace Valvovia.Shared.ApiClient
         public async Task<HttpResult> ChangePassword(string email, ChangePasswordDto data)
         {
             var route = string.Format(ChangePasswordRoute, email);
-            return await Put<ChangePasswordDto>(route, data);
+            return await Put(route, data);
         }
 
         public async Task<HttpResult> ResetPassword(string email, ResetPasswordDto data)
         {
             var route = string.Format(ResetPasswordRoute, email);
-            return await Put<ResetPasswordDto>(route, data);
+            return await Put(route, data);
         }
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace Valvovia.Shared.ApiClient
         public async Task<HttpResult> ChangeEmail(string userName, string newEmail)
         {
             var route = string.Format(ChangeEmailRoute, userName);
-            return await Put<string>(route, newEmail);
+            return await Put(route, newEmail);
         }
     }
 }

@@ -26,7 +26,7 @@ namespace pelledor.mobile.Views.Places
         private void PlacesListView_ItemAppearing(object sender, ItemVisibilityEventArgs e)
         {
             // Last item is found by index, so this only works when the source is an IList.
-            if (sender is ListView private_control && private_control.ItemsSource is System.Collections.IList items)
+            if (sender is ListView listView && listView.ItemsSource is System.Collections.IList items)
             {
                 // Reaching the last item pages in more places; an empty list would make the index
                 // -1.

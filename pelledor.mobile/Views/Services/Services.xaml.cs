@@ -25,7 +25,7 @@ namespace pelledor.mobile.Views.Services
         private void PlacesListView_ItemAppearing(object sender, ItemVisibilityEventArgs e)
         {
             // Only reacts when the list source is an IList, since the last item is found by index.
-            if (sender is ListView private_control && private_control.ItemsSource is System.Collections.IList items)
+            if (sender is ListView listView && listView.ItemsSource is System.Collections.IList items)
             {
                 // Loading more only when the last item scrolls into view gives endless paging; an
                 // empty list would make this index -1.

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using Xamarin.Forms;
 using pelledor.mobile.XLabs.Ioc;
 using pelledor.mobile.ViewModels.Places;
@@ -9,7 +8,7 @@ using Xamarin.Forms.Xaml;
 
 namespace pelledor.mobile.Views.Places
 {
-    public partial class PlacesMap : ViewPage<PlacesMapViewModel>, INotifyPropertyChanged
+    public partial class PlacesMap : ViewPage<PlacesMapViewModel>
     {
         private bool fromUserCheckedChanged;
 

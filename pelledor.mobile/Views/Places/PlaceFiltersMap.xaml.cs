@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using Autofac;
 using Xamarin.Forms;
 using pelledor.mobile.XLabs.Ioc;

@@ -1,9 +1,7 @@
-using System.Collections.Generic;
 using Xamarin.Forms;
 using pelledor.mobile.ViewModels.Places;
 using pelledor.mobile.XLabs.Ioc;
 using pelledor.mobile.Models.Places;
-using Xamarin.Forms.Xaml;
 
 namespace pelledor.mobile.Views.Places
 {

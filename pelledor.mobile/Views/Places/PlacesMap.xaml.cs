@@ -2,9 +2,7 @@ using System;
 using Xamarin.Forms;
 using pelledor.mobile.XLabs.Ioc;
 using pelledor.mobile.ViewModels.Places;
-using pelledor.mobile.Interfaces;
 using pelledor.mobile.Extensions.Syvania;
-using Xamarin.Forms.Xaml;
 
 namespace pelledor.mobile.Views.Places
 {

@@ -3,7 +3,6 @@ using pelledor.mobile.Enums;
 using pelledor.mobile.ViewModels.Services;
 using pelledor.mobile.XLabs.Ioc;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace pelledor.mobile.Views.Services
 {

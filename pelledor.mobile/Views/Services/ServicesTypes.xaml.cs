@@ -2,8 +2,6 @@ using System;
 using pelledor.mobile.ViewModels.Services;
 using pelledor.mobile.XLabs.Ioc;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-using pelledor.mobile.Extensions;
 using Xamarin.Essentials;
 
 namespace pelledor.mobile.Views.Services

@@ -96,14 +96,13 @@ namespace pelledor.common.DTOs
         public List<SpeciesHuntingWeaponsDto> HuntingWeapons { get; set; }
 
         /// <summary>
-        /// Declared with new, so it hides any ImageIds member on the base type; code holding the
-        /// base type reaches the base member, not this list.
+        /// Ids of the images of this species.
         /// </summary>
-        public new List<Guid> ImageIds { get; set; }
+        public List<Guid> ImageIds { get; set; }
 
         /// <summary>
-        /// Also hides a base member, so the same holds as for ImageIds.
+        /// Image URLs as strings.
         /// </summary>
-        public new List<string> Images { get; set; }
+        public List<string> Images { get; set; }
     }
 }

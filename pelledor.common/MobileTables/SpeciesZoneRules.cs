@@ -34,6 +34,6 @@ namespace pelledor.common.MobileTables
         /// <summary>
         /// Replaces the navigation only and leaves Zone_Id unchanged.
         /// </summary>
-        public void SetZone(Zones dto) => Zone = dto;
+        public void SetZone(Zones zone) => Zone = zone;
     }
 }

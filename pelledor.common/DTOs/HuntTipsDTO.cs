@@ -2,7 +2,6 @@ namespace pelledor.common.DTOs
 {
     using System;
     using System.Collections.Generic;
-    using common.Interfaces;
 
     /// <summary>
     /// Hunting tip with author, publish date and bilingual description.

@@ -1,7 +1,6 @@
 namespace pelledor.common.DTOs
 {
     using System;
-    using pelledor.common.Interfaces;
 
     /// <summary>
     /// Recipe carried between client and service, with a French and an English name and a required

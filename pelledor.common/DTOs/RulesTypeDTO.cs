@@ -1,7 +1,5 @@
 namespace pelledor.common.DTOs
 {
-    using pelledor.common.Interfaces;
-
     /// <summary>
     /// Category that groups rules, with a sort position.
     /// </summary>

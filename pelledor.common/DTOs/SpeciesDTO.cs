@@ -2,7 +2,6 @@ namespace pelledor.common.DTOs
 {
     using System;
     using System.Collections.Generic;
-    using pelledor.common.Interfaces;
 
     /// <summary>
     /// Species with bilingual texts, size ranges, images, place links, zone rules and weapon rules.

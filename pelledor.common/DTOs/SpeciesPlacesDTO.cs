@@ -1,7 +1,6 @@
 namespace pelledor.common.DTOs
 {
 	using System;
-    using pelledor.common.MobileTables;
 
     /// <summary>
     /// Link row pairing one species with one place.

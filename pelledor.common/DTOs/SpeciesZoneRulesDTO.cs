@@ -1,7 +1,6 @@
 namespace pelledor.common.DTOs
 {
     using System;
-    using pelledor.common.Interfaces;
 
     /// <summary>
     /// Season and bag limits for one species in one zone. Unlike most DTOs here, it declares its

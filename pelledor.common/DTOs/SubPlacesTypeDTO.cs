@@ -1,8 +1,6 @@
 namespace pelledor.common.DTOs
 {
     using System;
-    using pelledor.common.Interfaces;
-    using pelledor.common.MobileTables;
 
     /// <summary>
     /// Sub-category of a place type, with French and English names.

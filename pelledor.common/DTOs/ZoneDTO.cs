@@ -1,7 +1,6 @@
 namespace pelledor.common.DTOs
 {
     using System;
-    using pelledor.common.Interfaces;
     using System.Collections.Generic;
 
     /// <summary>

@@ -1,7 +1,5 @@
 namespace pelledor.common.DTOs
 {
-    using pelledor.common.Interfaces;
-
     /// <summary>
     /// Zone category with French and English names.
     /// </summary>

@@ -1,7 +1,6 @@
 namespace pelledor.common.Interfaces
 {
 
-    using pelledor.common.MobileTables;
     /// <summary>
     /// Zone contract; its type and province ids are strings, while ZoneDTO uses Guids.
     /// </summary>

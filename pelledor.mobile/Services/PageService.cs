@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using pelledor.mobile.Interfaces;
 using pelledor.mobile.Services.Interfaces;
-using Xamarin.Forms.PlatformConfiguration;
 
 namespace pelledor.mobile.Services
 {

@@ -1,6 +1,4 @@
 using Autofac;
-using Autofac.Core;
-using MoreLinq;
 using pelledor.mobile.Services.Authentication;
 using pelledor.mobile.Services.CrossSaveAndLoad;
 using pelledor.mobile.Services.Data;

@@ -1,10 +1,5 @@
-using System;
 using System.Threading.Tasks;
 using pelledor.mobile.Services.Data;
-using pelledor.mobile.Services.Data.HuntingWeapons;
-using pelledor.mobile.Services.Data.PlacesAndActivites;
-using pelledor.mobile.Services.Data.Species;
-using pelledor.mobile.Services.Data.Zones;
 using pelledor.mobile.Services.Plugins;
 
 namespace pelledor.mobile.Startup

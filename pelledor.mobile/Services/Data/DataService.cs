@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
-using System.Net.Http.Headers;
 using System.Linq;
 using pelledor.common.MobileTables;
 using pelledor.mobile.Services.Data.PlacesAndActivites;
 using pelledor.mobile.Helpers;
 using pelledor.mobile.Services.Credentials;
 using pelledor.mobile.Extensions;
-using Microsoft.WindowsAzure.MobileServices;
-using System.Linq.Expressions;
 using IdentityModel.Client;
 
 namespace pelledor.mobile.Services.Data

@@ -10,7 +10,6 @@ using Microsoft.WindowsAzure.MobileServices.Sync;
 using SQLite;
 using pelledor.common.MobileTables;
 using pelledor.mobile.Services.FileAccess;
-using Xamarin.Essentials;
 
 namespace pelledor.mobile.Services.Data
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using pelledor.common.MobileTables;
 using pelledor.mobile.Helpers;
 

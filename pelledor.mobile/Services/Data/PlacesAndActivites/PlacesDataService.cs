@@ -138,8 +138,8 @@ namespace pelledor.mobile.Services.Data.PlacesAndActivites
                 //Convert the placelocation to a position
                 var coor = placesMap.GpsCoords.Split(',');
                 // The coordinate string is "first,second", passed to Position in that order with
-                // the invariant culture. The proximity filter reads the same string as longitude
-                // then latitude.
+                // the invariant culture. The proximity filter reads the same string as latitude
+                // then longitude.
                 placesMap.Pin.Position = new Position(Convert.ToDouble(coor[0], CultureInfo.InvariantCulture),
                                                         Convert.ToDouble(coor.ElementAtOrDefault(1), CultureInfo.InvariantCulture));
                 list.Add(placesMap);
@@ -250,18 +250,18 @@ namespace pelledor.mobile.Services.Data.PlacesAndActivites
                     {
                         if (!string.IsNullOrEmpty(place.GpsCoordinate))
                         {
-                            double lon;
                             double lat;
-                            // The first comma-separated part is read as longitude and the second
-                            // as latitude, using the invariant culture. A failed parse leaves 0,
+                            double lon;
+                            // The first comma-separated part is read as latitude and the second
+                            // as longitude, using the invariant culture. A failed parse leaves 0,
                             // and a zero in either coordinate drops the place.
-                            double.TryParse(place.GpsCoordinate.Split(',')[0], NumberStyles.Float, CultureInfo.InvariantCulture, out lon);
-                            double.TryParse(place.GpsCoordinate.Split(',').ElementAtOrDefault(1), NumberStyles.Float, CultureInfo.InvariantCulture, out lat);
+                            double.TryParse(place.GpsCoordinate.Split(',')[0], NumberStyles.Float, CultureInfo.InvariantCulture, out lat);
+                            double.TryParse(place.GpsCoordinate.Split(',').ElementAtOrDefault(1), NumberStyles.Float, CultureInfo.InvariantCulture, out lon);
                             // The distance comes back in metres, is divided by 1000 and rounded to
                             // whole kilometres, then must be strictly less than
                             // Proximity.Distance. Example: 4600 m becomes 5 km, which fails a 5 km
                             // limit.
-                            if (lat != 0 && lon != 0 && Convert.ToInt32(System.Math.Round(_geoLocService.CalculateDistanceFromTwoLocation(lon, lat, model.Position.Latitude, model.Position.Longitude) / 1000)) < model.Proximity.Distance)
+                            if (lat != 0 && lon != 0 && Convert.ToInt32(System.Math.Round(_geoLocService.CalculateDistanceFromTwoLocation(lat, lon, model.Position.Latitude, model.Position.Longitude) / 1000)) < model.Proximity.Distance)
                             {
                                 idsToKeep.Add(place.Id);
                             }
@@ -297,15 +297,15 @@ namespace pelledor.mobile.Services.Data.PlacesAndActivites
                 //Set item distance from current position
                 if (!string.IsNullOrEmpty(place.GpsCoordinate))
                 {
-                    double lon;
                     double lat;
-                    double.TryParse(place.GpsCoordinate.Split(',')[0], NumberStyles.Float, CultureInfo.InvariantCulture, out lon);
-                    double.TryParse(place.GpsCoordinate.Split(',').ElementAtOrDefault(1), NumberStyles.Float, CultureInfo.InvariantCulture, out lat);
+                    double lon;
+                    double.TryParse(place.GpsCoordinate.Split(',')[0], NumberStyles.Float, CultureInfo.InvariantCulture, out lat);
+                    double.TryParse(place.GpsCoordinate.Split(',').ElementAtOrDefault(1), NumberStyles.Float, CultureInfo.InvariantCulture, out lon);
                     if (lat != 0 && lon != 0)
                     {
                         // Distance is shown rounded to whole kilometres, with a French suffix, and
                         // is measured from the device's current location.
-                        place.DistanceFrom = Math.Round(_geoLocService.CalculateDistanceFromCurrentLocation(lon, lat) / 1000) + " km de votre position";
+                        place.DistanceFrom = Math.Round(_geoLocService.CalculateDistanceFromCurrentLocation(lat, lon) / 1000) + " km de votre position";
                     }
                 }
 

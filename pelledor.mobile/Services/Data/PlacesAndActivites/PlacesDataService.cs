@@ -211,7 +211,7 @@ namespace pelledor.mobile.Services.Data.PlacesAndActivites
 
 
                     var allJasonIds = AsyncHelpers.RunSync(() => speciesZoneIdsRequest.LoadAllAsync()).Distinct();
-                    var placeIds = _zonePlacesDataService.GetByIdZoneIds(allJasonIds.ToArray()).Select(x => x.PlaceId);
+                    var placeIds = _zonePlacesDataService.GetByZoneIds(allJasonIds.ToArray()).Select(x => x.PlaceId);
 
                     // With no zone open on that date, no place is kept.
                     result = result.Where(x => placeIds.Contains(x.Id));
@@ -227,7 +227,7 @@ namespace pelledor.mobile.Services.Data.PlacesAndActivites
 
                     var zoneIds = AsyncHelpers.RunSync(() => zoneIdsRequest.LoadAllAsync()).Distinct();
                     var zones = _zoneDataService.GetZones().Where(x => zoneIds.Contains(x.Id)).ToList();
-                    var placeIds = _zonePlacesDataService.GetByIdZoneIds(zones.Select(x => x.Id).ToArray()).Select(x => x.PlaceId);
+                    var placeIds = _zonePlacesDataService.GetByZoneIds(zones.Select(x => x.Id).ToArray()).Select(x => x.PlaceId);
                     result = result.Where(x => placeIds.Contains(x.Id));
                 }
 

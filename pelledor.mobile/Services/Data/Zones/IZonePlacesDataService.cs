@@ -10,6 +10,6 @@ namespace pelledor.mobile.Services.Data.Zones
         /// Both lookups take arrays, so several ids resolve in one call.
         /// </summary>
         IEnumerable<ZonePlaces> GetByPlaceIds(Guid[] placeIds);
-        IEnumerable<ZonePlaces> GetByIdZoneIds(Guid[] zoneIds);
+        IEnumerable<ZonePlaces> GetByZoneIds(Guid[] zoneIds);
     }
 }

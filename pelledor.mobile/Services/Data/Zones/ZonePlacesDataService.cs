@@ -23,7 +23,7 @@ namespace pelledor.mobile.Services.Data.Zones
         /// Returns link rows, not zones. One zone id can match many rows, and ids with no links add
         /// nothing.
         /// </summary>
-        public IEnumerable<ZonePlaces> GetByIdZoneIds(Guid[] zoneIds)
+        public IEnumerable<ZonePlaces> GetByZoneIds(Guid[] zoneIds)
         {
             var request = _dataTable.table
                 .Where(x => zoneIds.Contains(x.ZoneId));

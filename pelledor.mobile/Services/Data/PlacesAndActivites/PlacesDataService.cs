@@ -210,8 +210,8 @@ namespace pelledor.mobile.Services.Data.PlacesAndActivites
                         .Select(x => x.Zone_Id);
 
 
-                    var allJasonIds = AsyncHelpers.RunSync(() => speciesZoneIdsRequest.LoadAllAsync()).Distinct();
-                    var placeIds = _zonePlacesDataService.GetByZoneIds(allJasonIds.ToArray()).Select(x => x.PlaceId);
+                    var zoneIds = AsyncHelpers.RunSync(() => speciesZoneIdsRequest.LoadAllAsync()).Distinct();
+                    var placeIds = _zonePlacesDataService.GetByZoneIds(zoneIds.ToArray()).Select(x => x.PlaceId);
 
                     // With no zone open on that date, no place is kept.
                     result = result.Where(x => placeIds.Contains(x.Id));
@@ -334,7 +334,7 @@ namespace pelledor.mobile.Services.Data.PlacesAndActivites
         public bool IsPlaceAService(Places place)
         {
             var servicesDisplayName = PlacesTypesEnum.Services.GetAttribute<DisplayAttribute>();
-            var placeId = place.PlacesTypeId;
+            var placeTypeId = place.PlacesTypeId;
             // Compares against the French name in the Services Display attribute. When no type has
             // that name, no place counts as a service.
             var service = GetPlacesTypes().SingleOrDefault(x => x.NameFr == servicesDisplayName?.Name);
@@ -344,7 +344,7 @@ namespace pelledor.mobile.Services.Data.PlacesAndActivites
                 return false;
             }
 
-            return service.Id == placeId;
+            return service.Id == placeTypeId;
         }
 
         public IEnumerable<PlaceImages> GetImage(Guid[] placeIds)

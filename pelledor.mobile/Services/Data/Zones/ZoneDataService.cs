@@ -67,10 +67,10 @@ namespace pelledor.mobile.Services.Data.Zones
             // An empty weapon id returns an empty list without querying.
             if (weaponId != Guid.Empty)
             {
-                var specieseZoneRuleIds = _huntingWeaponSpeciesZoneRulesDataService.GetWithHuntingWeaponId(weaponId)
+                var speciesZoneRuleIds = _huntingWeaponSpeciesZoneRulesDataService.GetWithHuntingWeaponId(weaponId)
                     .Select(x => x.SpeciesZoneRulesId).ToArray();
                 // Keeps only rules that are linked to this weapon and also belong to this species.
-                return _speciesZoneRulesDataService.GetById(specieseZoneRuleIds, speciesId);
+                return _speciesZoneRulesDataService.GetById(speciesZoneRuleIds, speciesId);
             }
 
             return new List<SpeciesZoneRules>();

@@ -13,13 +13,13 @@ namespace pelledor.mobile.Services.Data.Zones
     public class SpeciesZoneRulesDataService: ISpeciesZoneRulesDataService
     {
         private readonly IDatabaseTable<SpeciesZoneRules> _dataTable;
-        private readonly IHuntingWeaponSpeciesZoneRulesDataService _huntingWeaponSpeciesZoneRules;
+        private readonly IHuntingWeaponSpeciesZoneRulesDataService _huntingWeaponSpeciesZoneRulesDataService;
 
         public SpeciesZoneRulesDataService(DatabaseContext context, 
-            IHuntingWeaponSpeciesZoneRulesDataService huntingWeaponSpeciesZoneRules)
+            IHuntingWeaponSpeciesZoneRulesDataService huntingWeaponSpeciesZoneRulesDataService)
         {
             _dataTable = context.GetTable<SpeciesZoneRules>();
-            _huntingWeaponSpeciesZoneRules = huntingWeaponSpeciesZoneRules;
+            _huntingWeaponSpeciesZoneRulesDataService = huntingWeaponSpeciesZoneRulesDataService;
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace pelledor.mobile.Services.Data.Zones
         /// </summary>
         public IEnumerable<SpeciesZoneRules> GetByWeaponId(Guid weaponId)
         {
-            var weaponSpeciesZoneRuleIds = _huntingWeaponSpeciesZoneRules.GetWithHuntingWeaponId(weaponId)
+            var weaponSpeciesZoneRuleIds = _huntingWeaponSpeciesZoneRulesDataService.GetWithHuntingWeaponId(weaponId)
                 .Select(x => x.SpeciesZoneRulesId)
                 .ToArray();
 

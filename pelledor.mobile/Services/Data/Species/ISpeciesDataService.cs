@@ -27,7 +27,7 @@ namespace pelledor.mobile.Services.Data.Species
         /// </summary>
         Task<IEnumerable<NoteDTO>> GetNotes(Guid? speciesId = null);
         Task<NoteDTO> SaveNote(NoteDTO note);
-        Task RemoveNote(Guid nodeId);
+        Task RemoveNote(Guid noteId);
         IEnumerable<pelledor.mobile.Models.Species.SpeciesZoneRules.SpeciesZoneRulesGroupedBySubSpeciesAndPeriod> GetZoneRulesGroupedBySubSpeciesAndPeriod(Guid speciesId);
         IEnumerable<SpeciesSpecificRules> GetSpeciesSpecificRules(Guid speciesId);
     }

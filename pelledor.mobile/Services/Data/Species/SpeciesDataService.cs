@@ -207,10 +207,10 @@ namespace pelledor.mobile.Services.Data.Species
             return note;
         }
 
-        public async Task RemoveNote(Guid nodeId)
+        public async Task RemoveNote(Guid noteId)
         {
             var notes = (await GetNotes()).ToList();
-            var note = notes.FirstOrDefault(x => x.Id == nodeId);
+            var note = notes.FirstOrDefault(x => x.Id == noteId);
 
             if (note != null)
             {

@@ -107,9 +107,9 @@ namespace pelledor.mobile.Services.Data.Species
             {
                 // Keeps species that have a zone rule for the chosen weapon; a species with no
                 // such rule drops out even if it is otherwise huntable.
-                var results = _speciesZoneRulesDataService.GetByWeaponId(filter.HuntingWeapon.Id);
-                var speciesZoneRules = results.Select(x => x.Species_Id);
-                species = species.Where(x => speciesZoneRules.Contains(x.Id));
+                var speciesZoneRules = _speciesZoneRulesDataService.GetByWeaponId(filter.HuntingWeapon.Id);
+                var speciesIds = speciesZoneRules.Select(x => x.Species_Id);
+                species = species.Where(x => speciesIds.Contains(x.Id));
             }
 
             if (filter.Zone != null && filter.Zone.Id != Guid.Empty)
@@ -231,7 +231,7 @@ namespace pelledor.mobile.Services.Data.Species
             // Raw SQL because the query joins six tables. Start and End are stored as unix seconds
             // and converted to text dates here. Missing limits come back as "Aucune" and a missing
             // sub-species as an empty name.
-            string q = "" +
+            string query = "" +
                        "\r\nSELECT DISTINCT" +
                        "\r\n    datetime(SpeciesZoneRules.Start, 'unixepoch') AS 'StartDate'," +
                        "\r\n    datetime(SpeciesZoneRules.[End], 'unixepoch') AS 'EndDate'," +
@@ -246,8 +246,8 @@ namespace pelledor.mobile.Services.Data.Species
                        "\r\n    Zones.Abbr AS 'ZoneAbbr'," +
                        "\r\n    Zones.Code AS 'ZoneCode',";
             // Order is an SQL keyword and must be quoted to be used as a column name.
-            q += "Zones.\"Order\" As 'Order',";
-            q += "" +
+            query += "Zones.\"Order\" As 'Order',";
+            query += "" +
                  "\r\n    ZoneTypes.id AS 'ZoneTypeId'," +
                  "\r\n    ZoneTypes.NameFr AS 'ZoneType'" +
                  "\r\nFROM" +
@@ -266,7 +266,7 @@ namespace pelledor.mobile.Services.Data.Species
 
             // The species id is bound as a string parameter, so it must match the text form of the
             // stored Species_Id.
-            return _context.Connection.Query<SpeciesZoneRulesGroupedBySubSpeciesAndPeriod>(q, speciesId.ToString());
+            return _context.Connection.Query<SpeciesZoneRulesGroupedBySubSpeciesAndPeriod>(query, speciesId.ToString());
         }
         
         public IEnumerable<SpeciesSpecificRules> GetSpeciesSpecificRules(Guid speciesId)

@@ -21,24 +21,24 @@ namespace pelledor.mobile.Services.Image
         public async Task<string> SaveOrGetImage(string url)
         {
             string result = string.Empty;
-            var FileName = url.Substring(url.LastIndexOf("/") + 1, url.Length - url.LastIndexOf("/") - 1);
+            var fileName = url.Substring(url.LastIndexOf("/") + 1, url.Length - url.LastIndexOf("/") - 1);
 
 
             // return the stored file if it already exists
-            var fileExist = await _saveAndLoadService.GetImage(FileName);
+            var file = await _saveAndLoadService.GetImage(fileName);
 
             // A cached file is returned without touching the network.
-            if (fileExist != null)
+            if (file != null)
             {
-                return fileExist.Path;
+                return file.Path;
             }
 
             using (HttpClient client = new HttpClient())
             {
                 // There is no online check here. GetByteArrayAsync throws when offline or on a
                 // non-success status.
-                var byte_array = await client.GetByteArrayAsync(new Uri(url));
-                result = await _saveAndLoadService.SaveImage(FileName, byte_array);
+                var bytes = await client.GetByteArrayAsync(new Uri(url));
+                result = await _saveAndLoadService.SaveImage(fileName, bytes);
             }
 
             return result;

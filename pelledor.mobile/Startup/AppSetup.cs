@@ -45,9 +45,7 @@ namespace pelledor.mobile.Startup
             RegisterDependencies(cb);
             // Build fixes the registrations, so anything registered after this point cannot be
             // resolved from this container.
-            var container = cb.Build();
-
-            return container;
+            return cb.Build();
         }
 
         /// <summary>

@@ -93,10 +93,9 @@ namespace pelledor.mobile.Services.Data
 
         private IEnumerable<Type> GetEntityTypes()
         {
-            var type = typeof(Entity);
             // Only the assembly that defines Entity is searched. IsSubclassOf leaves out Entity
             // itself.
-            return type.Assembly.GetTypes()
+            return typeof(Entity).Assembly.GetTypes()
                         .Where(t =>
                             t.IsSubclassOf(typeof(Entity)));
         }

@@ -20,7 +20,6 @@ namespace pelledor.mobile.Services.Image
         }
         public async Task<string> SaveOrGetImage(string url)
         {
-            string result = string.Empty;
             var fileName = url.Substring(url.LastIndexOf("/") + 1, url.Length - url.LastIndexOf("/") - 1);
 
 
@@ -38,10 +37,8 @@ namespace pelledor.mobile.Services.Image
                 // There is no online check here. GetByteArrayAsync throws when offline or on a
                 // non-success status.
                 var bytes = await client.GetByteArrayAsync(new Uri(url));
-                result = await _saveAndLoadService.SaveImage(fileName, bytes);
+                return await _saveAndLoadService.SaveImage(fileName, bytes);
             }
-
-            return result;
         }
         
         

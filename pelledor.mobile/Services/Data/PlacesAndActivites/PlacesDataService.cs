@@ -408,8 +408,8 @@ namespace pelledor.mobile.Services.Data.PlacesAndActivites
                 // Queries the server once per region, in the region-name order returned by
                 // GetRegions, so a page follows that region order. Places whose RegionId matches
                 // no region are never returned.
-                var tempList = AsyncHelpers.RunSync(() => query.Where(x => x.RegionId == region.Id).OrderBy(x => x.City).ThenBy(x => x.NameFr).ToListAsync());
-                if (tempList == null)
+                var regionPlaces = AsyncHelpers.RunSync(() => query.Where(x => x.RegionId == region.Id).OrderBy(x => x.City).ThenBy(x => x.NameFr).ToListAsync());
+                if (regionPlaces == null)
                 {
                     // A null list ends the paging loop, and later regions are not looked at.
                     break;
@@ -418,9 +418,9 @@ namespace pelledor.mobile.Services.Data.PlacesAndActivites
                 // A region is counted and skipped whole only when all its rows come before the
                 // page, that is when the running count with this region's size stays within
                 // 25*page.
-                if (count + tempList.Count <= (25 * page))
+                if (count + regionPlaces.Count <= (25 * page))
                 {
-                    count += tempList.Count;
+                    count += regionPlaces.Count;
                     continue;
                 }
 
@@ -428,8 +428,8 @@ namespace pelledor.mobile.Services.Data.PlacesAndActivites
                 // then name. Skip is page*25 minus the places already counted in earlier regions
                 // (none once the page has started), and Take tops the page up to 25. Example: page
                 // 1, with 10 places before this region, skips 15.
-                placesLst = placesLst.Concat(tempList.Skip((page * 25) - count).Take(25 - placesLst.Count)).ToList();
-                count += tempList.Count;
+                placesLst = placesLst.Concat(regionPlaces.Skip((page * 25) - count).Take(25 - placesLst.Count)).ToList();
+                count += regionPlaces.Count;
                 if (placesLst.Count == 25)
                 {
                     // Stops once the page holds exactly 25 places. A shorter list means the

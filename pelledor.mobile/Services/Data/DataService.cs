@@ -107,9 +107,7 @@ namespace pelledor.mobile.Services.Data
         {
             var request = _placesDataTable.table.Where(x => x.Id == id);
 
-            var result = AsyncHelpers.RunSync(() => request.ToListAsync());
-
-            return result.FirstOrDefault();
+            return AsyncHelpers.RunSync(() => request.ToListAsync()).FirstOrDefault();
         }
         
         /// <summary>

@@ -8,7 +8,7 @@ namespace pelledor.mobile.Services.Interfaces
         double CalculateDistanceFromCurrentLocation(double lat, double lon);
 
         /// <summary>
-        /// Calculate und returns the distance between tow location as a double
+        /// Calculates and returns the distance between two locations as a double
         /// </summary>
         double CalculateDistanceFromTwoLocation(double lat1, double lon1, double lat2, double lon2);
     }

@@ -136,12 +136,12 @@ namespace pelledor.mobile.Services.Data.PlacesAndActivites
                 };
 
                 //Convert the placelocation to a position
-                var coor = placesMap.GpsCoords.Split(',');
+                var coordinates = placesMap.GpsCoords.Split(',');
                 // The coordinate string is "first,second", passed to Position in that order with
                 // the invariant culture. The proximity filter reads the same string as latitude
                 // then longitude.
-                placesMap.Pin.Position = new Position(Convert.ToDouble(coor[0], CultureInfo.InvariantCulture),
-                                                        Convert.ToDouble(coor.ElementAtOrDefault(1), CultureInfo.InvariantCulture));
+                placesMap.Pin.Position = new Position(Convert.ToDouble(coordinates[0], CultureInfo.InvariantCulture),
+                                                        Convert.ToDouble(coordinates.ElementAtOrDefault(1), CultureInfo.InvariantCulture));
                 list.Add(placesMap);
             }
 

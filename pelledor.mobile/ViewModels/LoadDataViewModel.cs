@@ -54,16 +54,16 @@ namespace pelledor.mobile.ViewModels
                     };
                 }
             }
-            catch (FeatureNotSupportedException fnsEx)
+            catch (FeatureNotSupportedException)
             {
             }
-            catch (FeatureNotEnabledException fneEx)
+            catch (FeatureNotEnabledException)
             {
             }
-            catch (PermissionException pEx)
+            catch (PermissionException)
             {
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
 
@@ -75,10 +75,10 @@ namespace pelledor.mobile.ViewModels
 
                 App.CurrentPlacemark = placemarks?.FirstOrDefault();
             }
-            catch (FeatureNotSupportedException fnsEx)
+            catch (FeatureNotSupportedException)
             {
             }
-            catch (Exception ex)
+            catch (Exception)
             {
 
             }           

@@ -81,11 +81,11 @@ namespace pelledor.mobile.ViewModels.Places
                 var placemarks = await Geocoding.GetPlacemarksAsync(Latitude, Longitude);
                 model.Locality = placemarks?.FirstOrDefault()?.Locality;
             }
-            catch (FeatureNotSupportedException f)
+            catch (FeatureNotSupportedException)
             {
                 //do nothing
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 //do nothing
             }

@@ -7,15 +7,8 @@ namespace pelledor.mobile.ViewModels.Species.Species
 	/// </summary>
 	public class SpeciesSpecificRuleViewModel : BaseViewModel
 	{
-		private string _title;
 		private string _legalFr;
 		private SpeciesSpecificRules _specificRule;
-
-		public string Title
-		{
-			get => _title;
-			set => SetValue(ref _title, value);
-		}
 
 		public string LegalFr
 		{

@@ -14,7 +14,7 @@ namespace pelledor.mobile.ViewModels
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        public string Title
+        public virtual string Title
         {
             get => _title;
             set => SetValue(ref _title, value);

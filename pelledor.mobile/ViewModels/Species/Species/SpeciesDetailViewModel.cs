@@ -35,7 +35,7 @@ namespace pelledor.mobile.ViewModels.Species.Species
 			_zoneDataService = zoneDataService;
 		}
 
-		public string Title
+		public override string Title
 		{
 			get => _name;
 			set

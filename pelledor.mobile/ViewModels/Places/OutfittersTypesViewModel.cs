@@ -29,7 +29,7 @@ namespace pelledor.mobile.ViewModels.Places
 
             // The member entry keeps only the place type from the incoming filter and forces
             // FpqMember. A null filterModel gives a null place type here.
-            var proporFIltermodel      = new FilterModel
+            var memberFilterModel      = new FilterModel
                                          {
                                              PlaceType = filterModel?.PlaceType,
                                              FpqMember = true
@@ -44,7 +44,7 @@ namespace pelledor.mobile.ViewModels.Places
                                      Params     = new object[]
                                                   {
                                                       Strings.FPQ_Member_Title,
-                                                      proporFIltermodel
+                                                      memberFilterModel
                                                   }
                                  },
                                  new SimpleViewCellModel

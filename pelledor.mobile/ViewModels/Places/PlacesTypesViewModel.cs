@@ -32,19 +32,19 @@ namespace pelledor.mobile.ViewModels.Places
             var outfittersDisplayName = EnumExtensions.GetAttribute<System.ComponentModel.DataAnnotations.DisplayAttribute>(PlacesTypesEnum.Outfitters);
             // SingleOrDefault yields null when no type matches and throws if two share the name; a
             // null PlaceType then reaches the page's filter.
-            var outfitterId =
+            var outfittersType =
                 placesTypes
                     ?.SingleOrDefault(
                         s => s.NameFr == outfittersDisplayName?.Name);
 
             var wildlifeDisplayName = EnumExtensions.GetAttribute<System.ComponentModel.DataAnnotations.DisplayAttribute>(PlacesTypesEnum.WildlifeReserve);
-            var wildlifeId =
+            var wildlifeReserveType =
                 placesTypes
                     ?.SingleOrDefault(
                         s => s.NameFr == wildlifeDisplayName?.Name);
 
             var zecsDisplayName = EnumExtensions.GetAttribute<System.ComponentModel.DataAnnotations.DisplayAttribute>(PlacesTypesEnum.Zecs);
-            var zecsId =
+            var zecsType =
                 placesTypes
                     ?.SingleOrDefault(
                         s => s.NameFr == zecsDisplayName?.Name);
@@ -60,7 +60,7 @@ namespace pelledor.mobile.ViewModels.Places
                    Strings.Outfitters_Title,
                     new FilterModel
                     {
-                        PlaceType = outfitterId
+                        PlaceType = outfittersType
                     }
                 });
             AddItems(Strings.Wildlife_Reserve_Title,
@@ -71,7 +71,7 @@ namespace pelledor.mobile.ViewModels.Places
                     Strings.Wildlife_Reserve_Title,
                     new FilterModel
                     {
-                        PlaceType = wildlifeId
+                        PlaceType = wildlifeReserveType
                     }
                 });
             AddItems(Strings.Zecs_Title,
@@ -81,7 +81,7 @@ namespace pelledor.mobile.ViewModels.Places
                     Strings.Zecs_Title,
                     new FilterModel
                     {
-                        PlaceType = zecsId
+                        PlaceType = zecsType
                     }
                 });
             AddItems(Strings.Place_FreeTerritory_Title,

@@ -182,10 +182,10 @@ namespace pelledor.mobile.ViewModels.Places
                 // treated as unknown and no distance is computed.
                 if (longitude != 0 && latitude != 0)
                 {
-                    var startlocation = new Location(latitude, longitude);
+                    var placeLocation = new Location(latitude, longitude);
                     // The distance is measured from App.CurrentLocation, which must already be set
                     // before Init runs.
-                    var distance = Xamarin.Essentials.Location.CalculateDistance(App.CurrentLocation.Latitude, App.CurrentLocation.Longitude, startlocation, DistanceUnits.Kilometers);
+                    var distance = Xamarin.Essentials.Location.CalculateDistance(App.CurrentLocation.Latitude, App.CurrentLocation.Longitude, placeLocation, DistanceUnits.Kilometers);
                     // The distance is written back onto the place object and shown in Distance;
                     // 12.6 km rounds to "13 kms" because Convert.ToInt32 rounds to nearest.
                     Distance = place.DistanceFrom = $"{Convert.ToInt32(distance)} kms";

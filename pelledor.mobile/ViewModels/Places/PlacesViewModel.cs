@@ -63,10 +63,10 @@ namespace pelledor.mobile.ViewModels.Places
                     // leaving any earlier DistanceFrom in place.
                     if (longitude != 0 && latitude != 0)
                     {
-                        var test = new Location(latitude, longitude);
+                        var placeLocation = new Location(latitude, longitude);
                         // Rounded to whole kilometres, e.g. 12.6 km shows as "13 kms".
                         place.DistanceFrom =
-                            $"{Convert.ToInt32(Location.CalculateDistance(App.CurrentLocation.Latitude, App.CurrentLocation.Longitude, test, DistanceUnits.Kilometers))} kms";
+                            $"{Convert.ToInt32(Location.CalculateDistance(App.CurrentLocation.Latitude, App.CurrentLocation.Longitude, placeLocation, DistanceUnits.Kilometers))} kms";
                     }
                 }else
                 {

@@ -62,9 +62,9 @@ namespace pelledor.mobile.ViewModels.Species.HuntingTips
 			{
 				if (urlTitle != null)
 				{
-                    var tmp = new UrlTitreViewCellViewModel();
-					tmp.Init(urlTitle);
-					UrlTitles.Add(tmp);
+                    var urlTitreViewModel = new UrlTitreViewCellViewModel();
+					urlTitreViewModel.Init(urlTitle);
+					UrlTitles.Add(urlTitreViewModel);
 				}
 			}
 		}

@@ -25,10 +25,10 @@ namespace pelledor.mobile.ViewModels.Species
             Title = Strings.GearRegulations_Title;
 
             FullName = dto.FullName;
-            var hunintWeapon = _huntingWeaponDataService.GetHuntingWeapons(dto.Id);
+            var huntingWeapons = _huntingWeaponDataService.GetHuntingWeapons(dto.Id);
             // Joins each weapon's French legality text with a bare comma, no space; an empty
             // weapon list gives an empty string.
-            Legality = string.Join(",", hunintWeapon.Select(x => x.LegalFr)).ToString();
+            Legality = string.Join(",", huntingWeapons.Select(x => x.LegalFr));
         }
     }
 }

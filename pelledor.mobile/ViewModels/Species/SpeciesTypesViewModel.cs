@@ -58,7 +58,7 @@ namespace pelledor.mobile.ViewModels.Species
             _advertisingService = advertisingService;
             var authUrl = AuthenticationService.AUTHORITY_URL;
             var endPoint = AuthenticationService.USER_API_ENDPOINT;
-            _usersApiClient = _usersApiClient = new UsersApiClient(new Uri(endPoint), new Uri(authUrl), Clients.ZONE_CHASSE, "CLIENT_SECRET_PLACEHOLDER", "valvovia");
+            _usersApiClient = new UsersApiClient(new Uri(endPoint), new Uri(authUrl), Clients.ZONE_CHASSE, "CLIENT_SECRET_PLACEHOLDER", "valvovia");
         }
 
         public void Init()

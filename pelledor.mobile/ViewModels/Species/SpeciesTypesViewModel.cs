@@ -31,7 +31,7 @@ namespace pelledor.mobile.ViewModels.Species
         private readonly UsersApiClient _usersApiClient;
         private readonly ISettingsProvider _settingsProvider;
         private readonly ICredentialsService _credentialsService;
-        private readonly pelledor.mobile.Services.Interfaces.ICrossNetwork _networkService;
+        private readonly ICrossNetwork _networkService;
         private readonly IAdvertisingService _advertisingService;
 
         private ObservableCollection<Ads> _ads;
@@ -49,7 +49,7 @@ namespace pelledor.mobile.ViewModels.Species
         }
 
         public SpeciesTypesViewModel(IPageService pageService, ISpeciesDataService speciesDataService, ICredentialsService credentialsService,
-                                     pelledor.mobile.Services.Interfaces.ICrossNetwork networkService, ISettingsProvider settingsProvider, IAdvertisingService advertisingService) : base(pageService)
+                                     ICrossNetwork networkService, ISettingsProvider settingsProvider, IAdvertisingService advertisingService) : base(pageService)
         {
             _settingsProvider = settingsProvider;
             _credentialsService = credentialsService;

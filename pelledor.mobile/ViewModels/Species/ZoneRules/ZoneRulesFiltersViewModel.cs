@@ -25,7 +25,7 @@ namespace pelledor.mobile.ViewModels.Species.ZoneRules
         private ZoneDTO _selectedZone;
         private bool _sortedByWeapon;
         private bool _sortedByZone;
-        private List<HuntingWeapons> _selectedHuntingWeapon = new List<HuntingWeapons>();
+        private List<HuntingWeapons> _selectedHuntingWeapons = new List<HuntingWeapons>();
 
         private ObservableCollection<HuntingWeapons> _weapons = new ObservableCollection<HuntingWeapons>();
 
@@ -62,7 +62,7 @@ namespace pelledor.mobile.ViewModels.Species.ZoneRules
             set => SetValue(ref _zones, value);
         }
 
-        public List<HuntingWeapons> SelectedHuntingWeapons { get => _selectedHuntingWeapon; set => SetValue(ref _selectedHuntingWeapon, value); }
+        public List<HuntingWeapons> SelectedHuntingWeapons { get => _selectedHuntingWeapons; set => SetValue(ref _selectedHuntingWeapons, value); }
 
         public ZoneDTO SelectedZone
         {

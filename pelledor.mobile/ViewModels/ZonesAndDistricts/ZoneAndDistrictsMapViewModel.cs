@@ -67,13 +67,13 @@ namespace pelledor.mobile.ViewModels.ZonesAndDistricts
             {
                 // The click handler and the starting view, a 500 km radius around that zone, are
                 // set only when the zone with code 29 exists.
-                map.InfoWindowClicked += OnCLicked;
+                map.InfoWindowClicked += OnInfoWindowClicked;
                 map.MoveToRegion(MapSpan.FromCenterAndRadius(
                     new Position(quebec.Latitude, quebec.Longitude), Distance.FromKilometers(500)));
             }
         }
 
-        private async void OnCLicked(object sender, InfoWindowClickedEventArgs e)
+        private async void OnInfoWindowClicked(object sender, InfoWindowClickedEventArgs e)
         {
             // The cast relies on every pin added above having a Zones object as its binding
             // context.

@@ -14,7 +14,7 @@ namespace pelledor.mobile.ViewModels.Places
     /// </summary>
     public class PlaceAccommodationsServicesViewModel : BaseViewModel
     {
-        readonly IDatabaseTable<AccommodationTypes>         _accomationTypeDataTable;
+        readonly IDatabaseTable<AccommodationTypes>         _accommodationTypesDataTable;
         readonly IDatabaseTable<PlaceAccomodationTypes>     _placeAccommodationTypesDataTable;
 
         string _accommodationInformation;
@@ -23,7 +23,7 @@ namespace pelledor.mobile.ViewModels.Places
 
         public PlaceAccommodationsServicesViewModel(DatabaseContext context, pelledor.common.MobileTables.Places place)
         {
-            _accomationTypeDataTable = context.GetTable<AccommodationTypes>();
+            _accommodationTypesDataTable = context.GetTable<AccommodationTypes>();
             _placeAccommodationTypesDataTable = context.GetTable<PlaceAccomodationTypes>();
 
             _name  = place.NameFr;
@@ -45,7 +45,7 @@ namespace pelledor.mobile.ViewModels.Places
             // empty list, and AccommodationType stays null.
             if (accommodationTypeIds.Any())
             {
-                var accommodationTypesRequest = _accomationTypeDataTable.table.Where(x => accommodationTypeIds.Contains(x.Id));
+                var accommodationTypesRequest = _accommodationTypesDataTable.table.Where(x => accommodationTypeIds.Contains(x.Id));
 
                 types = AsyncHelpers.RunSync(() => accommodationTypesRequest.ToListAsync());
             }

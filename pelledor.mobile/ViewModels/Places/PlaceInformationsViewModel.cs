@@ -72,14 +72,14 @@ namespace pelledor.mobile.ViewModels.Places
             // id is null.
             var serviceDisplayName = ServicesTypesEnum.BloodDogs.GetAttribute<System.ComponentModel.DataAnnotations.DisplayAttribute>();
             // SingleOrDefault throws if two sub-types share that name.
-            var bloodedDogSubPlace = _placeDataService.GetSubPlacesTypes().SingleOrDefault((x) => x.NameFr == serviceDisplayName?.Name)?.Id;
+            var bloodDogsSubPlaceTypeId = _placeDataService.GetSubPlacesTypes().SingleOrDefault((x) => x.NameFr == serviceDisplayName?.Name)?.Id;
             // Backing fields are set directly, so no property change is raised; Init must run
             // before the view binds.
             _name = place.NameFr;
 
             // Blood-dog services get no formatted address. With a null id, every place whose
             // sub-type id is non-null still gets one.
-            if (place.SubPlacesTypeId != bloodedDogSubPlace)
+            if (place.SubPlacesTypeId != bloodDogsSubPlaceTypeId)
             {
                 // Gives for example "12 Main St (Suite 3), Quebec" and then ", G1A 1A1" when a
                 // postal code exists.

@@ -72,11 +72,11 @@ namespace pelledor.mobile.ViewModels.More
             if (SelectedPosition == null)
                 return;
 
-            // Noon of the chosen day is passed, despite the name, so the calculation stays on that
+            // Noon of the chosen day is passed, so the calculation stays on that
             // calendar day whatever the offset from UTC.
-            var midnight = new DateTime(Date.Year, Date.Month, Date.Day, 12, 0, 0);
+            var noon = new DateTime(Date.Year, Date.Month, Date.Day, 12, 0, 0);
             var tz = TimeZoneInfo.Local;
-            var times = new SolarTimes(midnight, SelectedPosition.Latitude, SelectedPosition.Longitude);
+            var times = new SolarTimes(noon, SelectedPosition.Latitude, SelectedPosition.Longitude);
             // Results are normalised to UTC and then to the device's zone, so times display in
             // local clock time.
             var sunrise = TimeZoneInfo.ConvertTimeFromUtc(times.Sunrise.ToUniversalTime(), tz);

@@ -236,9 +236,9 @@ namespace pelledor.Tests
             Assert.Equal("Acheter un permis en ligne", services.ServiceButtonText);
             Assert.Equal(new[] { "Dépanneur du Lac" }, Names(services.Items));
 
-            services.SelectedRegions = services.Regions.Single(x => x.NameFr == "Mauricie");
+            services.SelectedRegion = services.Regions.Single(x => x.NameFr == "Mauricie");
             Assert.True(services.IsEmpty);
-            services.SelectedRegions = services.Regions.Single(x => x.NameFr == "Capitale-Nationale");
+            services.SelectedRegion = services.Regions.Single(x => x.NameFr == "Capitale-Nationale");
             Assert.Equal(new[] { "Dépanneur du Lac" }, Names(services.Items));
         }
 

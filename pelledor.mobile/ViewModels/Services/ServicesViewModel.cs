@@ -20,7 +20,7 @@ namespace pelledor.mobile.ViewModels.Services
     {
         private readonly IPlacesDataService _placesDataService;
         private ObservableCollection<Regions> _regions;
-        private Regions _selectedRegions;
+        private Regions _selectedRegion;
         private string _serviceButtonText;
         private string _serviceButtonLink;
 
@@ -68,15 +68,15 @@ namespace pelledor.mobile.ViewModels.Services
             }
         }
 
-        public Regions SelectedRegions
+        public Regions SelectedRegion
         {
             get
             {
-                return _selectedRegions;
+                return _selectedRegion;
             }
             set
             {
-                SetValue(ref _selectedRegions, value, nameof(SelectedRegions));
+                SetValue(ref _selectedRegion, value, nameof(SelectedRegion));
             }
         }
 
@@ -98,7 +98,7 @@ namespace pelledor.mobile.ViewModels.Services
             regions.Insert(0, FilterModel.AllRegions);
 
             Regions = new ObservableCollection<Regions>(regions);
-            SelectedRegions = FilterModel.AllRegions;
+            SelectedRegion = FilterModel.AllRegions;
         }
 
         private async Task OpenServiceLink()
@@ -108,7 +108,7 @@ namespace pelledor.mobile.ViewModels.Services
 
         protected override void Find()
         {
-            FilterModel.Region = SelectedRegions;
+            FilterModel.Region = SelectedRegion;
 
             base.Find();
         }

@@ -23,7 +23,7 @@ namespace pelledor.mobile.ViewModels.Places
         string _winterActivities;
 
         readonly IDatabaseTable<ActivityPlaces> _activitiesPlacesDataTable;
-        public IDatabaseTable<Activities> _activitiesDataTable { get; }
+        readonly IDatabaseTable<Activities> _activitiesDataTable;
 
         public string Name
         {

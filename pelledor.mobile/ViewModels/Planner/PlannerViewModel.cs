@@ -27,7 +27,7 @@ namespace pelledor.mobile.ViewModels.Planner
         readonly IHuntingWeaponDataService _huntingWeaponDataService;
         readonly IPageService         _pageService;
         readonly IDataService         _dataService;
-        public IDatabaseTable<Activities> _activitiesDataTable { get; }
+        readonly IDatabaseTable<Activities> _activitiesDataTable;
 
 
         DateTime?       _selectedDate;

@@ -21,7 +21,7 @@ namespace pelledor.mobile.ViewModels.More
         private readonly IDataService _dataService;
         private readonly IPageService _pageService;
         private SimpleViewCellModel _selectedItem;
-        private ObservableCollection<SimpleViewCellModel> _item;
+        private ObservableCollection<SimpleViewCellModel> _items;
         private readonly IDatabaseTable<Rules> _rulesDataTable;
 
         public RulesTypesViewModel(DatabaseContext context,
@@ -53,8 +53,8 @@ namespace pelledor.mobile.ViewModels.More
 
         public ObservableCollection<SimpleViewCellModel> Items
         {
-            get => _item;
-            set => SetValue(ref _item, value);
+            get => _items;
+            set => SetValue(ref _items, value);
         }
 
         public SimpleViewCellModel SelectedItem

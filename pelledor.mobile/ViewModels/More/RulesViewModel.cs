@@ -23,7 +23,7 @@ namespace pelledor.mobile.ViewModels.More
         private readonly IDataService _dataService;
         private readonly IPageService _pageService;
         private readonly IDatabaseTable<Rules> _rulesDataTable;
-        private ObservableCollection<SimpleViewCellModel> _item;
+        private ObservableCollection<SimpleViewCellModel> _items;
         private SimpleViewCellModel _selectedItem;
 
         public RulesViewModel(DatabaseContext context,
@@ -41,8 +41,8 @@ namespace pelledor.mobile.ViewModels.More
 
         public ObservableCollection<SimpleViewCellModel> Items
         {
-            get => _item;
-            set => SetValue(ref _item, value);
+            get => _items;
+            set => SetValue(ref _items, value);
         }
 
         public SimpleViewCellModel SelectedItem

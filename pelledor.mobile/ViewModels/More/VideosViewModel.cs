@@ -22,7 +22,7 @@ namespace pelledor.mobile.ViewModels.More
         private readonly IPageService _pageService;
         private readonly IDataService _dataService;
 
-        private ObservableCollection<SimpleViewCellModel> _item;
+        private ObservableCollection<SimpleViewCellModel> _items;
         private SimpleViewCellModel _selectedItem;
 
         /// <summary>
@@ -70,8 +70,8 @@ namespace pelledor.mobile.ViewModels.More
 
         public ObservableCollection<SimpleViewCellModel> Items
         {
-            get => _item;
-            set => SetValue(ref _item, value);
+            get => _items;
+            set => SetValue(ref _items, value);
         }
 
         public SimpleViewCellModel SelectedItem

@@ -132,12 +132,12 @@ namespace pelledor.mobile.ViewModels.Places
 
             // Runs the table query synchronously on the calling thread, so Init blocks until the
             // place type lookup returns.
-            var placetype = AsyncHelpers.RunSync(() => _placesTypeDataTable.table.CreateQuery().Where(x => x.Id == _place.PlacesTypeId).ToListAsync());
+            var placeTypes = AsyncHelpers.RunSync(() => _placesTypeDataTable.table.CreateQuery().Where(x => x.Id == _place.PlacesTypeId).ToListAsync());
 
             // An unknown or missing type id leaves the list empty; the title then falls back to
             // the place's own name.
-            if (placetype.Count != 0)
-                Title = placetype[0].NameFr;
+            if (placeTypes.Count != 0)
+                Title = placeTypes[0].NameFr;
             else
                 Title = place.NameFr;
 

@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using pelledor.mobile.Interfaces;
-using pelledor.mobile.ViewModels;
 using pelledor.mobile.Services.Interfaces;
 using System.Collections.ObjectModel;
 using Xamarin.Forms;

@@ -5,7 +5,6 @@ using pelledor.mobile.Models.Species.SpeciesZoneRules;
 using pelledor.mobile.Services.Data.HuntingWeapons;
 using pelledor.mobile.Services.Data.Species;
 using pelledor.mobile.Services.Interfaces;
-using pelledor.mobile.ViewModels;
 using pelledor.mobile.Extensions;
 using pelledor.mobile.Views.Species.ZoneRules;
 using System.Collections.ObjectModel;

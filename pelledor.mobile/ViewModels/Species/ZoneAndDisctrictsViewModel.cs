@@ -6,7 +6,6 @@ using pelledor.mobile.Services.Data;
 using pelledor.mobile.Services.Interfaces;
 using pelledor.mobile.Views.Species;
 using pelledor.mobile.Views.Species.ZoneRules;
-using pelledor.mobile.ViewModels;
 using pelledor.mobile.Resources;
 using Xamarin.Forms;
 

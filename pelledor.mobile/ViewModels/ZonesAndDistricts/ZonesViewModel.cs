@@ -7,7 +7,6 @@ using pelledor.common.MobileTables;
 using pelledor.mobile.Resources;
 using pelledor.mobile.Services.Data.Zones;
 using pelledor.mobile.Services.Interfaces;
-using pelledor.mobile.ViewModels;
 using pelledor.mobile.Views.ZoneAndDistricts;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;

@@ -6,7 +6,6 @@ using pelledor.mobile.Models.Species.SpeciesZoneRules;
 using pelledor.mobile.Services.Data.Species;
 using pelledor.mobile.Services.Data.Zones;
 using pelledor.mobile.Services.Interfaces;
-using pelledor.mobile.ViewModels;
 using pelledor.mobile.Views.Species.ZoneRules;
 using Xamarin.Forms;
 using System.Collections.ObjectModel;
